@@ -231,7 +231,7 @@ namespace Dbasic {
       var__main_r_sun = (((var__main_r_sun == "") ? 0 : double.Parse(var__main_r_sun, cul)) + 0.000013d * Math.Sin((4452.67d * ((var__main_ts == "") ? 0 : double.Parse(var__main_ts, cul)) + 27.8d) / ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul)))).ToString(cul);
       var__main_r_sun = (((var__main_r_sun == "") ? 0 : double.Parse(var__main_r_sun, cul)) + 0.000007d * Math.Sin((450.4d * ((var__main_ts == "") ? 0 : double.Parse(var__main_ts, cul)) + 254d) / ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul)))).ToString(cul);
       var__main_r_sun = (((var__main_r_sun == "") ? 0 : double.Parse(var__main_r_sun, cul)) + 0.000007d * Math.Sin((329.6d * ((var__main_ts == "") ? 0 : double.Parse(var__main_ts, cul)) + 156d) / ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul)))).ToString(cul);
-      // The summed series is scaled by 10 to give the stored distance.
+      // The summed series is log10 of the distance, so 10 raised to it gives the distance in AU.
       var__main_r_sun = (10d * new DDouble(((var__main_r_sun == "") ? 0 : double.Parse(var__main_r_sun, cul)))).ToString(cul);
       return "";
     

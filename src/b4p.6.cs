@@ -1,3 +1,4 @@
+using Dbasic.EnhancedControls;
 namespace Dbasic
 {
 	public partial class b4p

@@ -310,7 +310,7 @@ namespace Dbasic
 				//7238
 				timeFormat = ("HH:mm:ss").Replace("M", "m").Replace("S", "s").Replace("T", "t");
 				var__main_x = (( var__main_x==""?0:double.Parse(var__main_x, cul)) * 3.6e+10).ToString(cul);
-				(Other.DateTimeParse(var__main_x, timeFormat) % 8.64e+11).ToString(cul);
+				var__main_x = ((var__main_x==""?0:double.Parse(var__main_x, cul)) % 8.64e+11).ToString(cul);
 				return (new System.DateTime((long)(var__main_x==""?0:double.Parse(var__main_x, cul)))).ToString(timeFormat, cul); //7244
 			}
 			catch (System.Exception _ex)
