@@ -217,6 +217,7 @@ public partial class b4p
 					break;
 				}
 				((System.IO.StreamWriter) htStreams["_main_c1"]).WriteLine(var__main_str_kml);
+				var__main_str_kml = "";
 				// Loop indexes are kept as strings and parsed each time. Incrementing writes the
 				// index back with the same culture.
 				var__main_loop_start = (double.Parse(var__main_loop_start, cul) + 1d).ToString(cul);

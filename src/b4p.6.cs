@@ -418,6 +418,7 @@ namespace Dbasic
 					 // Recomputes the selected comet from the saved row index, so the display
 					 // matches the freshly loaded rows.
 					 __main_getcometdata(var__main_lrow);
+					 __main_imgbuttmainhead.Text = var__main_cid;
 					rtn = "";
 				}
 				else

@@ -28,6 +28,8 @@ namespace Dbasic.EnhancedControls
             this.MaximizeBox = false;
             this.DoubleBuffered = true;
             this.StartPosition = FormStartPosition.Manual;
+            // Set again once loaded, when the menu bar has taken its room.
+            this.Load += (s, e) => this.ClientSize = new Size(240, 270);
             this.back = new Bitmap(240, 270);
             this.graphics = Graphics.FromImage(this.back);
             if (b.icon != "" && File.Exists(Path.Combine(b.b4pdir, b.icon)))
@@ -346,7 +348,6 @@ namespace Dbasic.EnhancedControls
                 if (form.Menu == null)
                 {
                     form.Menu = new MainMenu();
-                    form.ClientSize = new Size(240, 270);
                 }
                 form.Menu.MenuItems.Add(this);
             }

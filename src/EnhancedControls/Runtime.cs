@@ -124,9 +124,11 @@ namespace Dbasic.EnhancedControls
             return text.Substring(start, count);
         }
 
-        public void Shell(string program, string arguments)
+        /// <summary>Starts the program with the one argument (a path or URL), quoted so that
+        /// spaces and backslashes reach it as they are.</summary>
+        public void Shell(string program, string argument)
         {
-            Process.Start(program, arguments);
+            Process.Start(program, "\"" + argument + "\"");
         }
     }
 

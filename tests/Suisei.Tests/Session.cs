@@ -100,6 +100,13 @@ namespace Suisei.Tests
             return (T) this.B.htControls[name];
         }
 
+        /// <summary>Raises a control's event as the user does, through its protected On... method.</summary>
+        public void Raise(object control, string onEvent, EventArgs e)
+        {
+            control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e });
+        }
+
         /// <summary>Lets the message loop run for a while, so that timers tick and boxes are answered.</summary>
         public void Wait(int milliseconds)
         {
