@@ -65,7 +65,7 @@ namespace Dbasic.EnhancedControls
         /// </summary>
         private void OnClosingForm(object sender, FormClosingEventArgs e)
         {
-            if (this.b.quitFlag)
+            if (this.b.quitFlag || e.CloseReason == CloseReason.FormOwnerClosing)
             {
                 return;
             }
@@ -374,6 +374,7 @@ namespace Dbasic.EnhancedControls
         {
             this.b = b;
             this.dataTable = new DataTable(name);
+            this.dataTable.DefaultView.AllowNew = false;
             this.TableStyles.Add(new DataGridTableStyle { MappingName = name });
             this.DataSource = this.dataTable;
             this.RowHeadersVisible = false;

@@ -111,6 +111,11 @@ namespace Suisei.Tests
                 {
                     Assert.Contains(ephemeris, l => l.StartsWith(" " + label + ": "));
                 }
+                // The Sun, Earth and comet close a triangle: the Earth-Sun side it gives is 1 AU.
+                Func<string, double> value = label => double.Parse(ephemeris.Single(l => l.StartsWith(" " + label)).Split(':')[1].Trim().Split(' ')[0].TrimEnd('°'));
+                double earth = value("Distance Earth"), sun = value("Distance Sun"), elongation = value("Elongation") * Math.PI / 180;
+                double root = Math.Sqrt(sun * sun - Math.Pow(earth * Math.Sin(elongation), 2));
+                Assert.Contains(new[] { earth * Math.Cos(elongation) + root, earth * Math.Cos(elongation) - root }, r => Math.Abs(r - 1) < 0.02);
                 x.Raise(x.Control<CEnhancedImageButton>("__main_butttoggledata"), "OnClick", EventArgs.Empty);
                 Assert.Contains(Lines(x), l => l.StartsWith(" Eccentricity: "));
                 x.Raise(x.Control<CEnhancedImageButton>("__main_butttoggledata"), "OnClick", EventArgs.Empty);
