@@ -200,7 +200,7 @@ namespace Dbasic
         __main_i = ((var__main_gl==""?0:double.Parse(var__main_gl, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) * 0.6667) .ToString(cul);
         __main_b = ((var__main_gb==""?0:double.Parse(var__main_gb, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) * 0.6667) .ToString(cul);
         __main_frmsunearth.circle(__main_frmsunearth.graphics, (int)(120 + (__main_i==""?0:double.Parse(__main_i, cul))), (int)(80 - (__main_b==""?0:double.Parse(__main_b, cul))), 2, Color.FromArgb(int.Parse("FF0000", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), true);
-        __main_imgbuttcoords.Text = __main_g + __main_degreedhm(System.Math.Abs((__main_az==""?0:double.Parse(__main_az, cul))) .ToString(cul)) + "   " + __main_l + __main_degreedhm(((var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul));
+        __main_imgbuttcoords.Text = __main_g + __main_degreedhm(System.Math.Abs((__main_az==""?0:double.Parse(__main_az, cul))) .ToString(cul)) + "   " + __main_l + __main_degreedhm(System.Math.Abs((var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul));
         __main_imgbuttsid.Text = "Sidereal time: " + __main_hours2hhmmss((((var__main_sl==""?0:double.Parse(var__main_sl, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) / 15D) .ToString(cul));
         // The horizon line for the star map is built from azimuth steps every 10° from 0 through
         // 360 inclusive. The first call seeds the previous point, so the first segment starts

@@ -27,23 +27,10 @@ namespace BinaryFile
 
         public object RetrieveImage()
         {
-            int length = System.BitConverter.ToInt32(ReadExactly(4), 0);
-            using (MemoryStream ms = new MemoryStream(ReadExactly(length)))
+            BinaryReader reader = new BinaryReader(stream);
+            using (MemoryStream ms = new MemoryStream(reader.ReadBytes(reader.ReadInt32())))
             using (Image image = Image.FromStream(ms))
                 return new Bitmap(image);
-        }
-
-        private byte[] ReadExactly(int count)
-        {
-            byte[] data = new byte[count];
-            int done = 0;
-            while (done < count)
-            {
-                int n = stream.Read(data, done, count - done);
-                if (n == 0) throw new EndOfStreamException();
-                done += n;
-            }
-            return data;
         }
     }
 }

@@ -76,12 +76,13 @@ namespace Suisei.Tests
         {
             Session.Run(StartTests.Tokyo, x =>
             {
+                Select(x, Array.FindIndex(Comets(), c => c.StartsWith("C/1995 O1")));
                 x.Raise(x.Control<CEnhancedImageButton>("__main_imgbuttmainhead"), "OnClick", EventArgs.Empty);
                 Assert.True(x.Control<CEnhancedForm>("__main_frmsunearth").Visible);
                 Assert.True(x.Control<Timer>("__main_timersid").Enabled);
                 Assert.False(x.Control<Timer>("__main_timercomp").Enabled);
                 Assert.Matches(@"^Sidereal time: \d\d:\d\d:\d\d$", x.Control<CEnhancedImageButton>("__main_imgbuttsid").Text);
-                Assert.Matches("^[EW] .*[NS] ", x.Control<CEnhancedImageButton>("__main_imgbuttcoords").Text);
+                Assert.Matches(@"^[EW] \d+°\d\d'\d\d""   S 8\d°\d\d'\d\d""$", x.Control<CEnhancedImageButton>("__main_imgbuttcoords").Text);
                 x.Control<CEnhancedForm>("__main_frmsunearth").Close();
                 Assert.False(x.Control<Timer>("__main_timersid").Enabled);
                 Assert.True(x.Control<Timer>("__main_timercomp").Enabled);
