@@ -36,9 +36,9 @@ namespace Suisei.Tests
             Session.Run(StartTests.Tokyo, x =>
             {
                 x.Control<MenuItem>("__main_mnuhelp").PerformClick();
-                x.Wait(1500);
+                WaitForLines(x, log, 1);
                 x.Control<MenuItem>("__main_mnuupdate").PerformClick();
-                x.Wait(1500);
+                WaitForLines(x, log, 2);
             });
             Assert.Equal(new[] { Session.Dir.TrimEnd('/') + "\\suisei.htm", "http://downloads.example/suisei/suisei_desktop_setup.exe" }, File.ReadAllLines(log));
         }
@@ -104,6 +104,14 @@ namespace Suisei.Tests
             });
             Assert.Equal(new[] { "Connection error or device is offline." }, s.Boxes);
             Assert.False(File.Exists(Path.Combine(Session.Dir, "comet.gif")));
+        }
+
+        private static void WaitForLines(Session x, string log, int count)
+        {
+            for (int i = 0; i < 100 && !(File.Exists(log) && File.ReadAllLines(log).Length >= count); i++)
+            {
+                x.Wait(100);
+            }
         }
 
         private static string Comets0()

@@ -180,7 +180,7 @@ namespace Suisei.Tests
             Session s = Session.Run(StartTests.Tokyo, x =>
             {
                 x.Control<MenuItem>("__main_mnudescription").PerformClick();
-                x.Wait(5200);
+                x.Wait(6500);
                 x.Control<MenuItem>("__main_mnudescription").PerformClick();
                 var text = x.Control<CEnhancedTextBox>("__main_txtdesc");
                 Assert.StartsWith("Comet " + Comets()[0] + " is a Periodic comet", text.Text);
