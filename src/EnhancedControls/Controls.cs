@@ -1,7 +1,6 @@
 // The controls that initialize() builds. Each has a public name, and AddEvents() hooks its
 // events to the subs in htSubs named after it: name + "_click", "_close", "_tick", ...
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
