@@ -461,8 +461,8 @@ namespace Dbasic
 		}
 		/// <summary>
 		/// Formats a decimal angle as DD°MM'SS". Minutes and seconds are truncated, not rounded,
-		/// and the sign is carried only by the degrees. For example, 12.5 gives 12°30'00" and -12.5
-		/// gives -12°30'00".
+		/// and a value below zero is written with a minus sign before the degrees. For example, 12.5
+		/// gives 12°30'00", -12.5 gives -12°30'00" and -0.8 gives -00°48'00".
 		/// </summary>
 		private string __main_degreedhm(string var__main_x)
 		{
@@ -478,13 +478,9 @@ namespace Dbasic
 				 var__d = ( System.Math.Floor((( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)))))).ToString(cul);
 				 var__m = (( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - (var__d == "" ? 0 : double.Parse(var__d, cul))) * 60).ToString(cul);
 				 var__sin = (((var__m == "" ? 0 : double.Parse(var__m, cul)) -  System.Math.Floor((((var__m == "" ? 0 : double.Parse(var__m, cul)))))) * 60).ToString(cul);
-				if ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) < 0)
-				{
-					 var__d = (0 - (var__d == "" ? 0 : double.Parse(var__d, cul))).ToString(cul);
-				}
 				// "D2" is lowercased to "d2", so the first character is always 'd' and the integer
 				// branch runs: values are cast to int and padded to at least two digits.
-				rtn = new System.Text.StringBuilder().Append(( var__g_response = "D2".ToLower(cul))[0] != 'd' ? (var__d == "" ? 0 : double.Parse(var__d, cul)).ToString(var__g_response, cul) : ((int)(var__d == "" ? 0 : double.Parse(var__d, cul))).ToString(var__g_response, cul))
+				rtn = new System.Text.StringBuilder((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) < 0 ? "-" : "").Append(( var__g_response = "D2".ToLower(cul))[0] != 'd' ? (var__d == "" ? 0 : double.Parse(var__d, cul)).ToString(var__g_response, cul) : ((int)(var__d == "" ? 0 : double.Parse(var__d, cul))).ToString(var__g_response, cul))
 				.Append('°'.ToString(cul))
 				.Append(( var__g_input_response = "D2".ToLower(cul))[0] != 'd' ? (var__m == "" ? 0 : double.Parse(var__m, cul)).ToString(var__g_input_response, cul) : ((int)(var__m == "" ? 0 : double.Parse(var__m, cul))).ToString(var__g_input_response, cul))
 				.Append("'")

@@ -216,10 +216,10 @@ namespace Dbasic{
 				 var__main_a = (System.Math.Cos((var__main_db==""? 0:Double.Parse(var__main_db,cul)  )) * System.Math.Cos((var__main_rb==""? 0:Double.Parse(var__main_rb,cul)  ) - (var__main_c==""? 0:Double.Parse(var__main_c,cul)  ))).ToString(cul);
 				 var__main_h = (System.Math.Cos((var__main_db==""? 0:Double.Parse(var__main_db,cul)  )) * System.Math.Sin((var__main_rb==""? 0:Double.Parse(var__main_rb,cul)  ) - (var__main_c==""? 0:Double.Parse(var__main_c,cul)  )) * System.Math.Cos((var__main_b==""? 0:Double.Parse(var__main_b,cul)  )) + System.Math.Sin((var__main_db==""? 0:Double.Parse(var__main_db,cul)  )) * System.Math.Sin((var__main_b==""? 0:Double.Parse(var__main_b,cul)  ))).ToString(cul);
 				 var__main_d = (System.Math.Sin((var__main_db==""? 0:Double.Parse(var__main_db,cul)  )) * System.Math.Cos((var__main_b==""? 0:Double.Parse(var__main_b,cul)  )) - System.Math.Cos((var__main_db==""? 0:Double.Parse(var__main_db,cul)  )) * System.Math.Sin((var__main_rb==""? 0:Double.Parse(var__main_rb,cul)  ) - (var__main_c==""? 0:Double.Parse(var__main_c,cul)  )) * System.Math.Sin((var__main_b==""? 0:Double.Parse(var__main_b,cul)  ))).ToString(cul);
-				 // s0 is added after the angle has passed through __main_atnq and __main_pai. This
-				 // value is parsed without the empty-string check, so an empty result raises an
-				 // error that ShowError reports.
-				 var__main_g_lon = ((double.Parse(__main_pai(__main_atnq(var__main_h,var__main_a)),cul) + (var__main_s0==""? 0:Double.Parse(var__main_s0,cul)  ))).ToString(cul);
+				 // s0 is added to the angle from __main_atnq, and the sum passes through __main_pai.
+				 // The angle is parsed without the empty-string check, so an empty result raises
+				 // an error that ShowError reports.
+				 var__main_g_lon = __main_pai((double.Parse(__main_atnq(var__main_h,var__main_a),cul) + (var__main_s0==""? 0:Double.Parse(var__main_s0,cul)  )).ToString(cul));
 				 var__main_g_lat = (System.Math.Atan((var__main_d==""? 0:Double.Parse(var__main_d,cul)  ) / System.Math.Sqrt((var__main_a==""? 0:Double.Parse(var__main_a,cul)  ) * (var__main_a==""? 0:Double.Parse(var__main_a,cul)  )+(var__main_h==""? 0:Double.Parse(var__main_h,cul)  ) * (var__main_h==""? 0:Double.Parse(var__main_h,cul)  )))).ToString(cul);
 				 return "";
 

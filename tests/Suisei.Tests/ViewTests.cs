@@ -27,6 +27,29 @@ namespace Suisei.Tests
             x.Control<CEnhancedTable>("__main_tblobj").CurrentCell = new DataGridCell(row, 0);
         }
 
+        /// <summary>
+        /// Runs the steps with a far comet added to the table: 100 AU out, at perihelion now, 0.8°
+        /// south of the ecliptic at longitude 270°, so it stands near the galactic centre all year.
+        /// </summary>
+        private static void WithFarComet(Action<Session> steps)
+        {
+            string path = Path.Combine(Session.Dir, "suisei.csv"), table = File.ReadAllText(path);
+            string now = (DateTime.UtcNow.ToOADate() + 2415018.5).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            File.AppendAllText(path, "99P/Far," + now + ",100.0,0.5,0.8,0.0,270.0,10.0,10.0,now," + now + ",test\r\n");
+            try
+            {
+                Session.Run(StartTests.Tokyo, x =>
+                {
+                    Select(x, Comets().Length - 1);
+                    steps(x);
+                });
+            }
+            finally
+            {
+                File.WriteAllText(path, table);
+            }
+        }
+
         [Fact]
         public void SettingsPickACityAndApplyItOnClose()
         {
@@ -121,6 +144,16 @@ namespace Suisei.Tests
                 Assert.Contains(Lines(x), l => l.StartsWith(" Eccentricity: "));
                 x.Raise(x.Control<CEnhancedImageButton>("__main_butttoggledata"), "OnClick", EventArgs.Empty);
                 Assert.Equal(ephemeris.Length, Lines(x).Length);
+            });
+        }
+
+        [Fact]
+        public void GalacticLongitudeNearTheGalacticCentreLiesBelow360()
+        {
+            WithFarComet(x =>
+            {
+                x.Control<MenuItem>("__main_mnuephem").PerformClick();
+                Assert.Matches(@"^ Galactic Longitude: 0\d°", Lines(x).Single(l => l.StartsWith(" Galactic Longitude")));
             });
         }
 
@@ -241,6 +274,13 @@ namespace Suisei.Tests
             var all = XDocument.Load(Path.Combine(dir, "comets.kml")).Descendants(kml + "Placemark");
             Assert.Equal(Comets(), all.Select(p => (string) p.Element(kml + "name")));
             Assert.Equal(new[] { "Google Sky KML file saved for " + Comets()[0] + ".", "Google Sky overlay saved for all comets." }, s.Boxes);
+        }
+
+        [Fact]
+        public void SkyFileKeepsTheMinusSignOfALatitudeJustBelowZero()
+        {
+            WithFarComet(x => x.Control<MenuItem>("__main_mnucurrent").PerformClick());
+            Assert.Contains("Heliocentric Latitude: -00°4", File.ReadAllText(Path.Combine(Session.Dir, "gsky", "99PFar.kml")));
         }
     }
 }
