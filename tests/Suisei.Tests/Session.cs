@@ -31,10 +31,7 @@ namespace Suisei.Tests
         {
             string machine = Path.Combine(Path.GetTempPath(), "suisei-tests-registry");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", machine);
-            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Classes\http\Shell\open\command"))
-            {
-                key.SetValue("", "\"" + Path.Combine(Dir, "browser.exe") + "\" \"%1\"");
-            }
+            StandIn.Program.Main(new[] { "--register" });
         }
 
         /// <summary>Starts the program, with or without a suisei.ini, runs the steps, then closes it.</summary>
