@@ -97,22 +97,23 @@ namespace Dbasic
     }
     /// <summary>
     /// Solves Kepler's equation E - e*sin(E) = M for the eccentric anomaly E by Newton iteration,
-    /// starting from E = M. Angles are in radians. It returns the last E, not the final refined
+    /// starting from E = M + e when sin(M) >= 0 and E = M - e otherwise. That start lies beyond the
+    /// root within the same half turn, so the iteration converges for every e below 1 and every M.
+    /// Angles are in radians. It returns the last E, not the final refined
     /// value d, so the result is one step behind, within 0.000001 of the converged value.
     /// </summary>
     private string __main_keplerorbitcomet(string var__main_mano,string var__main_ex) 
     {
     	try{
         string string__main_e1 = "", string__main_d = "", string__main_delta_e = "";
-        string__main_e1 = var__main_mano;
+        string__main_e1 = ((var__main_mano==""?0:double.Parse(var__main_mano, cul)) + (Math.Sin((var__main_mano==""?0:double.Parse(var__main_mano, cul))) >= 0 ? 1 : -1) * (var__main_ex==""?0:double.Parse(var__main_ex, cul))) .ToString(cul);
         // The loop condition compares delta_e with "10" and is not what ends the loop. The exit
         // comes only from the two breaks below, once a Newton step changes E by at most 0.000001
-        // in either direction. With e near 1 and E near 0, the denominator 1 - e*cos(E) approaches
-        // zero and the step can be very large.
+        // in either direction.
         while (LCompareEqual(string__main_delta_e, "10") == false)
         {
             // Newton step: E' = E + (M - E + e*sin(E)) / (1 - e*cos(E)). For example, with M = 1
-            // and e = 0.5, the first step gives about 1.0 + 0.4207 / 0.7298 ≈ 1.576.
+            // and e = 0.5, the first step from E = 1.5 gives about 1.5 - 0.00125 / 0.9646 ≈ 1.4987.
             string__main_d = ((string__main_e1==""?0:double.Parse(string__main_e1, cul)) + ((var__main_mano==""?0:double.Parse(var__main_mano, cul)) - (string__main_e1==""?0:double.Parse(string__main_e1, cul)) + (var__main_ex==""?0:double.Parse(var__main_ex, cul)) * Math.Sin((string__main_e1==""?0:double.Parse(string__main_e1, cul)))) / (1 - (var__main_ex==""?0:double.Parse(var__main_ex, cul))  * Math.Cos((string__main_e1==""?0:double.Parse(string__main_e1, cul))))) .ToString(cul);
             string__main_delta_e = ((string__main_d==""?0:double.Parse(string__main_d, cul)) - (string__main_e1==""?0:double.Parse(string__main_e1, cul))) .ToString(cul);
             // The two sign branches together test |delta_e| <= 0.000001. Zero falls into the first

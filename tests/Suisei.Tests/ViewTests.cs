@@ -158,6 +158,16 @@ namespace Suisei.Tests
         }
 
         [Fact]
+        public void KeplersEquationConvergesForAnEccentricityNearOne()
+        {
+            Session.Run(StartTests.Tokyo, x =>
+            {
+                double anomaly = double.Parse(x.Call("__main_keplerorbitcomet", "0.0059568", "0.99918"), System.Globalization.CultureInfo.InvariantCulture);
+                Assert.InRange(anomaly - 0.99918 * Math.Sin(anomaly), 0.0059568 - 1E-5, 0.0059568 + 1E-5);
+            });
+        }
+
+        [Fact]
         public void ElementsOfAClosedOrbitGivePeriodAndOrbitSize()
         {
             Session s = Session.Run(StartTests.Tokyo, x =>
