@@ -21,10 +21,10 @@ namespace Dbasic {
         // once the table is full.
         __main_timercomp.Enabled = Boolean.Parse("false".ToLower(cul));
         System.Windows.Forms.Cursor.Current = (Boolean.Parse("true".ToLower(cul))) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
-        // Julian days begin at noon, so floor(jd) + 0.5 moves the start to 0h of the current day
-        // before var__main_deltat is subtracted. For example, 2460000.3 becomes 2460000.5 minus
-        // deltat.
-        __main_tmpstr = ((Math.Floor(((var__main_jd == "") ? 0 : double.Parse(var__main_jd, cul))) + 0.5) - ((var__main_deltat == "") ? 0 : double.Parse(var__main_deltat, cul))).ToString(cul);
+        // Julian days begin at noon, so floor(jd + deltat - 0.5) + 0.5 is 0h of the current local
+        // day, from which var__main_deltat is subtracted again. For example, with deltat 0 both
+        // 2460000.3 and 2459999.7 become 2459999.5.
+        __main_tmpstr = ((Math.Floor(((var__main_jd == "") ? 0 : double.Parse(var__main_jd, cul)) + ((var__main_deltat == "") ? 0 : double.Parse(var__main_deltat, cul)) - 0.5) + 0.5) - ((var__main_deltat == "") ? 0 : double.Parse(var__main_deltat, cul))).ToString(cul);
         System.Windows.Forms.Application.DoEvents();
         var__main_jd = __main_tmpstr;
         // The bound is inclusive in the loop below, so start + 30 gives 31 daily rows.
@@ -166,8 +166,8 @@ namespace Dbasic {
       }
     }
     /// <summary>
-    /// Turns decimal hours into "hh:mm". The fraction is rounded to two places, multiplied by 59.99
-    /// and truncated. For example, 2.5 gives 0.5 × 59.99 = 29.995, which becomes "02:29".
+    /// Turns decimal hours into "hh:mm". The fraction is multiplied by 60 and truncated. For
+    /// example, 2.5 gives 0.5 × 60 = 30, which becomes "02:30".
     /// </summary>
     private string __main_hours2hhmm (string var__main_x) {
       string __main_a = "";
@@ -176,7 +176,7 @@ namespace Dbasic {
       try {
       
       __main_a = (Math.Floor((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul))))).ToString(cul);
-      __main_RemnantHours = (Math.Round(((var__main_x == "") ? 0 : double.Parse(var__main_x, cul)) - ((__main_a == "") ? 0 : double.Parse(__main_a, cul)), 2) * 59.99).ToString(cul);
+      __main_RemnantHours = ((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul)) - ((__main_a == "") ? 0 : double.Parse(__main_a, cul))) * 60).ToString(cul);
       // D2 pads to two digits but does not cap the value, so hours of 100 or more print as three
       // digits.
       return ((int)((__main_a == "") ? 0 : double.Parse(__main_a, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul) + ":" + ((int)((__main_RemnantHours == "") ? 0 : double.Parse(__main_RemnantHours, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul);

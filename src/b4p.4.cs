@@ -83,10 +83,10 @@ namespace Dbasic
 			
 			try
 			{
-				// The "zzz" format yields an offset such as "+02:00". Colons become dots so the
-				// offset parses as a number in zt.
+				// The "zzz" format yields an offset such as "+05:30". It is read as a time span, so
+				// zt holds the offset in hours, 5.5 here.
 				timeFormat = "zzz".Replace("M","m").Replace("S","s").Replace("T","t");
-				var__main_zt = new DateTime(System.DateTime.Now.Ticks).ToString(timeFormat,cul).Replace(":",".");
+				var__main_zt = TimeSpan.Parse(new DateTime(System.DateTime.Now.Ticks).ToString(timeFormat,cul).TrimStart('+'), cul).TotalHours.ToString(cul);
 				// timeFormat is shared and has to be restored, or the clock text would show the
 				// offset instead of the time.
 				timeFormat = "HH:mm:ss".Replace("M","m").Replace("S","s").Replace("T","t");

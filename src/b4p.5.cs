@@ -32,8 +32,8 @@ public partial class b4p
 			string var__main_lat = "";
 			string var__main_loop_start = "";
 			// Timers and the form stay disabled while exporting, so the DoEvents call in the loop
-			// can't start other work on the shared state. They are enabled again only at the end
-			// of the normal path.
+			// can't start other work on the shared state. They are enabled again at the end, or
+			// when the export fails.
 			__main_timercomp.Enabled = (bool.Parse("false".ToLower(cul)));
 			__main_timerclocks.Enabled = (bool.Parse("false".ToLower(cul)));
 			__main_frmmain.Enabled = (bool.Parse("false".ToLower(cul)));
@@ -107,6 +107,7 @@ public partial class b4p
 				// placemarks.
 				htStreams.Add("_main_c1", new CStreamWriter(System.IO.Path.Combine(b4pdir,"gsky\\comets.kml"), false, System.Text.Encoding.UTF8));
 				((System.IO.StreamWriter) htStreams["_main_c1"]).WriteLine(var__main_str_kml);
+				var__main_str_kml = "";
 				// The key has to be removed before the reopen because Hashtable.Add throws on a
 				// key that is already present.
 				if (htStreams.Contains("_main_c1"))
@@ -251,6 +252,17 @@ public partial class b4p
 		catch (Exception e)
 		{
 			{
+				// A failed export closes its file and gives the form and timers back, so the
+				// next export can open the file again.
+				if (htStreams.Contains("_main_c1"))
+				{
+					((IStream) htStreams["_main_c1"]).Close();
+					htStreams.Remove("_main_c1");
+				}
+				__main_prgbar.Visible = (bool.Parse("false".ToLower(cul)));
+				__main_frmmain.Enabled = (bool.Parse("true".ToLower(cul)));
+				__main_timerclocks.Enabled = (bool.Parse("true".ToLower(cul)));
+				__main_timercomp.Enabled = (bool.Parse("true".ToLower(cul)));
 				ShowError(e,"__main_generategsky");
 				return "";
 			}

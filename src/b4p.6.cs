@@ -194,7 +194,7 @@ namespace Dbasic
 				var__main_lta = __main_ang(((var__main_lra == "" ? 0 : double.Parse(var__main_lra, cul)) + ((var__main_lsa == "" ? 0 : double.Parse(var__main_lsa, cul)) - (var__main_lra == "" ? 0 : double.Parse(var__main_lra, cul))) / 2).ToString(cul));
 				var__sm = (( var__main_rb == "" ? 0 : double.Parse( var__main_rb, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15).ToString(cul);
 				var__s = ((0 - (var__main_gl == "" ? 0 : double.Parse(var__main_gl, cul))) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15).ToString(cul);
-				var__main_ha = (0 -  System.Math.Tan(var__main_gb == "" ? 0 : double.Parse(var__main_gb, cul)) * System.Math.Tan(var__main_de == "" ? 0 : double.Parse(var__main_de, cul)) -  System.Math.Sin(var__sel == "" ? 0 : double.Parse(var__sel, cul)) /  System.Math.Cos(var__main_de == "" ? 0 : double.Parse(var__main_de, cul)) *  System.Math.Cos(var__main_gb == "" ? 0 : double.Parse(var__main_gb, cul))).ToString(cul);
+				var__main_ha = (0 -  System.Math.Tan(var__main_gb == "" ? 0 : double.Parse(var__main_gb, cul)) * System.Math.Tan(var__main_de == "" ? 0 : double.Parse(var__main_de, cul)) -  System.Math.Sin(var__sel == "" ? 0 : double.Parse(var__sel, cul)) / ( System.Math.Cos(var__main_de == "" ? 0 : double.Parse(var__main_de, cul)) *  System.Math.Cos(var__main_gb == "" ? 0 : double.Parse(var__main_gb, cul)))).ToString(cul);
 				// The hour angle at the horizon, converted from radians to degrees and then to
 				// hours by dividing by 15. If the acos argument falls outside -1..1 the result is
 				// NaN, and the times that follow become NaN too.
@@ -307,7 +307,7 @@ namespace Dbasic
 						// The "_main_c1" key must not already be in htStreams, because
 						// Hashtable.Add throws on a duplicate key. Every path that opens it closes
 						// and removes it right after.
-						htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile),System.IO.FileMode.OpenOrCreate,System.IO.FileAccess.ReadWrite));
+						htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile),System.IO.FileMode.Create,System.IO.FileAccess.ReadWrite));
 						htControls.Remove("__main_writer");
 						__main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], bool.Parse("False".ToLower(cul)));
 						htControls.Add("__main_writer",  __main_writer);
@@ -342,6 +342,10 @@ namespace Dbasic
 				// to ShowError.
 				if(goto__main_downloadfile > 0)
 				{
+					// The file and the response are released first, so the next download can
+					// open them again.
+					if (htStreams.Contains("_main_c1")) {((IStream)htStreams["_main_c1"]).Close(); htStreams.Remove("_main_c1");}
+					if (__main_response.Value != null) __main_response.Close();
 					lastError = e;
 					err__main_downloadfile = goto__main_downloadfile;
 					localVars = new string [2] { var__main_status, ret};
@@ -433,6 +437,8 @@ namespace Dbasic
 			{
 				if(goto__main_mnudataupdate_click > 0)
 				{
+					if (htStreams.Contains("_main_c1")) {((IStream)htStreams["_main_c1"]).Close(); htStreams.Remove("_main_c1");}
+					if (__main_response.Value != null) __main_response.Close();
 					lastError = e;
 					err__main_mnudataupdate_click = goto__main_mnudataupdate_click;
 					localVars = new string [1] { var__s};

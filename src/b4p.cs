@@ -698,10 +698,10 @@ namespace Dbasic
                 {
                     // When the stored perihelion Julian date still lies ahead of the current
                     // Julian date, it is itself the next perihelion. Otherwise one period is added
-                    // to it.
+                    // to it. Both are shown in local time.
                     if (((this.var__main_jda == "") ? ((double) 0) : double.Parse(this.var__main_jda, cul)) > ((this.var__main_jd == "") ? ((double) 0) : double.Parse(this.var__main_jd, cul)))
                     {
-                        this.var__main_np = this.__main_jddatetime(this.var__main_jda, "0");
+                        this.var__main_np = this.__main_jddatetime((((this.var__main_jda == "") ? ((double) 0) : double.Parse(this.var__main_jda, cul)) + (((this.var__main_zt == "") ? ((double) 0) : double.Parse(this.var__main_zt, cul)) / 24.0)).ToString(cul), "0");
                     }
                     else
                     {

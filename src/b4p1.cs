@@ -266,6 +266,11 @@ namespace Dbasic{
 				 return "";
 
 			}catch (Exception exc) {
+				// A failed save closes the writer too, so the next save can open the file.
+				if (htStreams.Contains("_main_c1")) {
+				 ((IStream)htStreams["_main_c1"]).Close();
+				 htStreams.Remove("_main_c1");
+				 }
 				this.ShowError(exc,"__main_saveinifile");
 				return "";
 			}

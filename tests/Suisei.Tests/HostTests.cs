@@ -79,6 +79,11 @@ namespace Suisei.Tests
         [Fact]
         public void SkyImageIsFetchedAndDrawnWithItsPosition()
         {
+            string image = Path.Combine(Session.Dir, "comet.gif");
+            using (var older = new System.Drawing.Bitmap(2000, 2000))
+            {
+                older.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            }
             Session s = Session.Run(StartTests.Tokyo, x =>
             {
                 x.Control<MenuItem>("__main_mnudss").PerformClick();
@@ -86,10 +91,11 @@ namespace Suisei.Tests
                 x.Raise(x.Control<CEnhancedImageButton>("__main_butgetdss"), "OnClick", EventArgs.Empty);
                 Assert.Matches(@"^RA \d\dh\d\dm\d\ds  Dec [+-]\d\d°\d\d'\d\d""$", x.Control<CEnhancedImageButton>("__main_buttrade").Text);
             });
-            using (var image = System.Drawing.Image.FromFile(Path.Combine(Session.Dir, "comet.gif")))
+            using (var gif = System.Drawing.Image.FromFile(image))
             {
-                Assert.Equal(240, image.Width);
+                Assert.Equal(240, gif.Width);
             }
+            Assert.Equal(0x3B, File.ReadAllBytes(image).Last());
             Assert.Empty(s.Boxes);
         }
 

@@ -21,6 +21,11 @@ namespace Suisei.Tests
             return x.Control<CEnhancedListBox>("__main_lstephem").Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
+        private static System.Reflection.FieldInfo Field(Session x, string name)
+        {
+            return x.B.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        }
+
         private static void Select(Session x, int row)
         {
             x.Control<MenuItem>("__main_mnuselectcomet").PerformClick();
@@ -70,8 +75,19 @@ namespace Suisei.Tests
                 x.Control<CEnhancedForm>("__main_frmsetting").Close();
                 Assert.False(x.Control<CEnhancedForm>("__main_frmsetting").Visible);
                 Assert.NotEqual(azimuth, x.Control<CEnhancedImageButton>("__main_imgbuttaz").Text);
-                x.Call("__main_buttgetzt_click");
-                Assert.Equal(DateTimeOffset.Now.Offset.TotalHours, double.Parse(x.Control<CEnhancedTextBox>("__main_txtzt").Text));
+                string zone = Environment.GetEnvironmentVariable("TZ");
+                Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+                TimeZoneInfo.ClearCachedData();
+                try
+                {
+                    x.Call("__main_buttgetzt_click");
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", zone);
+                    TimeZoneInfo.ClearCachedData();
+                }
+                Assert.Equal("5.5", x.Control<CEnhancedTextBox>("__main_txtzt").Text);
                 x.Control<MenuItem>("__main_mnusetting").PerformClick();
                 Assert.True(x.Control<CEnhancedForm>("__main_frmsetting").Visible);
             });
@@ -203,9 +219,12 @@ namespace Suisei.Tests
         {
             Session.Run(StartTests.Tokyo, x =>
             {
+                // 13:00 UT is 22:00 in Tokyo, so the forecast starts on that day.
+                Field(x, "var__main_jd").SetValue(x.B, (new DateTime(2026, 12, 18, 13, 0, 0).ToOADate() + 2415018.5).ToString(System.Globalization.CultureInfo.InvariantCulture));
                 x.Control<MenuItem>("__main_mnuforecast").PerformClick();
                 var rows = x.Control<CEnhancedTable>("__main_tblf").dataTable.Rows.Cast<System.Data.DataRow>().ToArray();
                 Assert.Equal(31, rows.Length);
+                Assert.Equal("12/18", rows[0][0]);
                 DateTime first = DateTime.ParseExact((string) rows[0][0], "MM/dd", null);
                 for (int i = 0; i < 31; i++)
                 {
@@ -263,6 +282,11 @@ namespace Suisei.Tests
                 Assert.Equal(158, panel.Top);
                 Assert.Matches(@"Rise: \d\d:\d\d at azimuth \d+°", x.Control<CEnhancedLabel>("__main_labriseset").Text);
                 Assert.Contains("Current Hour Angle: ", x.Control<CEnhancedLabel>("__main_labriseset").Text);
+                // On the celestial equator cos H = -sin h0 / cos(latitude), and set - rise is 2H - 24 sidereal hours.
+                x.B.GetType().GetMethod("__main_riseset", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(x.B, new object[] { "0", "0", "0", "0" });
+                Func<string, double> value = name => double.Parse((string) Field(x, name).GetValue(x.B), System.Globalization.CultureInfo.InvariantCulture);
+                double hours = Math.Acos(-Math.Sin(0.585556 * Math.PI / 180) / Math.Cos(value("var__main_gb"))) * 12 / Math.PI;
+                Assert.Equal((2 * hours - 24) * 0.9972695663 + 24, (value("var__main_lst") - value("var__main_lrt") + 24) % 24, 4);
                 x.Raise(x.Control<CEnhancedImageButton>("__main_imgbuttpa"), "OnClick", EventArgs.Empty);
                 Assert.Equal(270, panel.Top);
             });
@@ -284,6 +308,31 @@ namespace Suisei.Tests
             var all = XDocument.Load(Path.Combine(dir, "comets.kml")).Descendants(kml + "Placemark");
             Assert.Equal(Comets(), all.Select(p => (string) p.Element(kml + "name")));
             Assert.Equal(new[] { "Google Sky KML file saved for " + Comets()[0] + ".", "Google Sky overlay saved for all comets." }, s.Boxes);
+        }
+
+        [Fact]
+        public void SkyOverlayOfNoCometsOrIntoAMissingFolderLeavesTheWindowWorking()
+        {
+            string dir = Path.Combine(Session.Dir, "gsky"), away = dir + ".away";
+            Session s = Session.Run(StartTests.Tokyo, x =>
+            {
+                x.Control<CEnhancedTable>("__main_tblobj").dataTable.Rows.Clear();
+                x.Control<MenuItem>("__main_mnuoverlay").PerformClick();
+                Assert.Empty(XDocument.Load(Path.Combine(dir, "comets.kml")).Descendants(XName.Get("Placemark", "http://earth.google.com/kml/2.2")));
+                Directory.Move(dir, away);
+                try
+                {
+                    x.Control<MenuItem>("__main_mnuoverlay").PerformClick();
+                }
+                finally
+                {
+                    Directory.Move(away, dir);
+                }
+                Assert.True(x.Control<CEnhancedForm>("__main_frmmain").Enabled);
+                Assert.True(x.Control<Timer>("__main_timercomp").Enabled && x.Control<Timer>("__main_timerclocks").Enabled);
+                Assert.False(x.Control<CEnhancedLabel>("__main_prgbar").Visible);
+            });
+            Assert.StartsWith("An error occurred on sub __main_generategsky", s.Boxes.Last());
         }
 
         [Fact]
