@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Dbasic.EnhancedControls;
-using Dbasic;
 namespace Dbasic
 {
 	public partial class b4p

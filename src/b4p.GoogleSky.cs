@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using Dbasic;
 using Dbasic.EnhancedControls;
 
 namespace Dbasic

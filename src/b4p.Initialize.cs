@@ -1,6 +1,6 @@
-using System; using System.Collections; using System.ComponentModel; using System.Drawing; using System.Data; using System.IO; using System.IO.Ports; using System.Reflection; using System.Text; using System.Net; using System.Net.Sockets; using System.Xml; using System.Windows.Forms; using Dbasic = Dbasic; using Dhtml = Dbasic.Html; using Espejo = Dbasic.Html.Espejo; using EnhancedObjects = Dbasic.EnhancedControls.EnhancedObjects; using EnhancedControls = Dbasic.EnhancedControls;
-using System.Runtime.CompilerServices; using System.Runtime.InteropServices; using System.Collections.Generic;
-using NotifyIconDesktop = NotifyIconDesktop;using ctrlExDv = ControlsExDeviceDummy.ceGroupBox;
+using System.Collections;
+using System.Drawing;
+using EnhancedControls = Dbasic.EnhancedControls;
 namespace Dbasic
 {
 	public partial class b4p {

@@ -10,7 +10,6 @@
  */
 using System;
 using System.Drawing;
-using System.Net.Sockets;
 using System.Windows.Forms;
 
 namespace Dbasic

@@ -8,10 +8,7 @@
  * empty string.
  */
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-using ControlsExDevice;
-using ControlsExDevice.XmlDS;
 using System.IO;
 using Dbasic.EnhancedControls;
 

@@ -3,15 +3,11 @@ namespace Dbasic
     using Dbasic.EnhancedControls;
     using System;
     using System.Collections;
-    using System.Data;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
     using System.IO;
-    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Threading;
     using System.Windows.Forms;
-    using ControlsExDevice;
     using Timer = System.Windows.Forms.Timer;
 
     public partial class b4p

@@ -32,10 +32,6 @@ namespace Dbasic
     }
 }
 
-namespace Dbasic.Html { }
-namespace Dbasic.Html.Espejo { }
-namespace Dbasic.EnhancedControls.EnhancedObjects { }
-
 namespace Dbasic.EnhancedControls
 {
     /// <summary>The right operand of the power operator: x * new DDouble(y) is x raised to y.</summary>
