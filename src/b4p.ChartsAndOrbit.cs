@@ -155,7 +155,7 @@ namespace Dbasic
     private string __main_generateviews()
     {
     	try{
-        string __main_i = "", __main_d = "", __main_g = "", __main_l = "", __main_b = "", __main_az = "", __main_elevation = "", __main_deviation = "";
+        string __main_i = "", __main_d = "", __main_g = "", __main_l = "", __main_b = "", __main_gha = "", __main_lastx = "", __main_lasty = "";
         double step0,limit0;
         __main_frmsunearth.drawImage(__main_frmsunearth.graphics, this.Other.GetBitmapFromString(b4pdir + "\\images\\worldmap.bmp"), 0, 20, 240, 140);
         __main_frmsunearth.drawImage(__main_frmsunearth.graphics, this.Other.GetBitmapFromString(b4pdir + "\\images\\starbkg.bmp"), 0, 160, 240, 252);
@@ -164,21 +164,21 @@ namespace Dbasic
         // angle, and the result in degrees is then folded into the range -180..180 so that
         // negative values read as East.
         __main_l = (((var__main_sl==""?0:double.Parse(var__main_sl, cul)) - (var__main_raz==""?0:double.Parse(var__main_raz, cul))) - (var__main_gl==""?0:double.Parse(var__main_gl, cul))) .ToString(cul);
-        __main_az = (double.Parse(__main_pai(__main_l), cul) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul);
-        if ((__main_az==""?0:double.Parse(__main_az, cul)) > 180)
+        __main_gha = (double.Parse(__main_pai(__main_l), cul) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul);
+        if ((__main_gha==""?0:double.Parse(__main_gha, cul)) > 180)
         {
-            __main_az = ((__main_az==""?0:double.Parse(__main_az, cul)) - 360) .ToString(cul);
+            __main_gha = ((__main_gha==""?0:double.Parse(__main_gha, cul)) - 360) .ToString(cul);
         }
-        if ((__main_az==""?0:double.Parse(__main_az, cul)) < -180)
+        if ((__main_gha==""?0:double.Parse(__main_gha, cul)) < -180)
         {
-            __main_az = ((__main_az==""?0:double.Parse(__main_az, cul)) + 360) .ToString(cul);
+            __main_gha = ((__main_gha==""?0:double.Parse(__main_gha, cul)) + 360) .ToString(cul);
         }
         // The world map is 240x140 pixels for 360x180 degrees, so there are 0.6667 pixels per
-        // degree, centred at (120, 80). For example, az = -90° puts the point at x = 120 + 60 =
+        // degree, centred at (120, 80). For example, gha = -90° puts the point at x = 120 + 60 =
         // 180.
-        __main_i = ((__main_az==""?0:double.Parse(__main_az, cul)) * 0.6667) .ToString(cul);
+        __main_i = ((__main_gha==""?0:double.Parse(__main_gha, cul)) * 0.6667) .ToString(cul);
         __main_d = ((var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) * 0.6667) .ToString(cul);
-        if ((__main_az==""?0:double.Parse(__main_az, cul)) < 0)
+        if ((__main_gha==""?0:double.Parse(__main_gha, cul)) < 0)
         {
             __main_g = "E ";
         }
@@ -200,7 +200,7 @@ namespace Dbasic
         __main_i = ((var__main_gl==""?0:double.Parse(var__main_gl, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) * 0.6667) .ToString(cul);
         __main_b = ((var__main_gb==""?0:double.Parse(var__main_gb, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) * 0.6667) .ToString(cul);
         __main_frmsunearth.circle(__main_frmsunearth.graphics, (int)(120 + (__main_i==""?0:double.Parse(__main_i, cul))), (int)(80 - (__main_b==""?0:double.Parse(__main_b, cul))), 2, Color.FromArgb(int.Parse("FF0000", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), true);
-        __main_imgbuttcoords.Text = __main_g + __main_degreedhm(System.Math.Abs((__main_az==""?0:double.Parse(__main_az, cul))) .ToString(cul)) + "   " + __main_l + __main_degreedhm(System.Math.Abs((var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul));
+        __main_imgbuttcoords.Text = __main_g + __main_degreedhm(System.Math.Abs((__main_gha==""?0:double.Parse(__main_gha, cul))) .ToString(cul)) + "   " + __main_l + __main_degreedhm(System.Math.Abs((var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul));
         __main_imgbuttsid.Text = "Sidereal time: " + __main_hours2hhmmss((((var__main_sl==""?0:double.Parse(var__main_sl, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul))) / 15D) .ToString(cul));
         // The horizon line for the star map is built from azimuth steps every 10° from 0 through
         // 360 inclusive. The first call seeds the previous point, so the first segment starts
@@ -208,8 +208,8 @@ namespace Dbasic
         __main_azimuth2equatorial("0", "0", var__main_sl);
         // Star map mapping: x = 240 - 0.6667*RA(deg) mirrors RA across 360° over 240 px. y = 206 -
         // 0.657*Dec(deg) puts Dec 0 at y = 206, with ±70° spanning about 92 px each way.
-        __main_elevation = (240 - (0.6667 * (var__main_eraz==""?0:double.Parse(var__main_eraz, cul)))) .ToString(cul);
-        __main_deviation = (206 - (0.6571428571428571 * (var__main_edez==""?0:double.Parse(var__main_edez, cul)))) .ToString(cul);
+        __main_lastx = (240 - (0.6667 * (var__main_eraz==""?0:double.Parse(var__main_eraz, cul)))) .ToString(cul);
+        __main_lasty = (206 - (0.6571428571428571 * (var__main_edez==""?0:double.Parse(var__main_edez, cul)))) .ToString(cul);
 
         step0 = (double)((10));
         limit0 = (double)((360));
@@ -220,13 +220,13 @@ namespace Dbasic
             __main_g = (206 - (0.6571428571428571 * (var__main_edez==""?0:double.Parse(var__main_edez, cul)))) .ToString(cul);
             // When RA wraps from 360° back to 0°, the new x jumps to the right. The previous x is
             // clamped so that no line is drawn across the whole map at the wrap.
-            if ((__main_elevation==""?0:double.Parse(__main_elevation, cul)) > (__main_i==""?0:double.Parse(__main_i, cul)))
+            if ((__main_lastx==""?0:double.Parse(__main_lastx, cul)) > (__main_i==""?0:double.Parse(__main_i, cul)))
             {
-                __main_elevation = __main_i;
+                __main_lastx = __main_i;
             }
-            __main_frmsunearth.line(__main_frmsunearth.graphics, (int)((__main_elevation==""?0:double.Parse(__main_elevation, cul))), (int)((__main_deviation==""?0:double.Parse(__main_deviation, cul))), (int)((__main_i==""?0:double.Parse(__main_i, cul))), (int)((__main_g==""?0:double.Parse(__main_g, cul))), Color.FromArgb(int.Parse("C6C3C6", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), false, false);
-            __main_elevation = __main_i;
-            __main_deviation = __main_g;
+            __main_frmsunearth.line(__main_frmsunearth.graphics, (int)((__main_lastx==""?0:double.Parse(__main_lastx, cul))), (int)((__main_lasty==""?0:double.Parse(__main_lasty, cul))), (int)((__main_i==""?0:double.Parse(__main_i, cul))), (int)((__main_g==""?0:double.Parse(__main_g, cul))), Color.FromArgb(int.Parse("C6C3C6", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), false, false);
+            __main_lastx = __main_i;
+            __main_lasty = __main_g;
         }
         // The green vertical line marks local sidereal time, which is the RA on the meridian,
         // across the star panel from y = 160 to y = 253.

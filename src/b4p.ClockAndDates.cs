@@ -401,9 +401,9 @@ namespace Dbasic
 			string var__main_g = "";
 			string var__main_j = "";
 			string var__main_l = "";
-			string var__main_m = "";
-			string var__main_p = "";
-			string var__main_q = "";
+			string var__main_year = "";
+			string var__main_day = "";
+			string var__main_month = "";
 			string var__main_s = "";
 			string var__main_t = "";
 			string var__main_u = "";
@@ -442,17 +442,17 @@ namespace Dbasic
 				// there instead of 4716.
 				if ((var__main_c==""?0:Double.Parse(var__main_c,cul)) <= 13)
 				{
-					var__main_q = ((var__main_c==""?0:Double.Parse(var__main_c,cul)) - 1).ToString(cul);
-					var__main_m = ((var__main_t==""?0:Double.Parse(var__main_t,cul)) - 4716).ToString(cul);
+					var__main_month = ((var__main_c==""?0:Double.Parse(var__main_c,cul)) - 1).ToString(cul);
+					var__main_year = ((var__main_t==""?0:Double.Parse(var__main_t,cul)) - 4716).ToString(cul);
 				}
 				if ((var__main_c==""?0:Double.Parse(var__main_c,cul)) > 13)
 				{
-					var__main_q = ((var__main_c==""?0:Double.Parse(var__main_c,cul)) - 13).ToString(cul);
-					var__main_m = ((var__main_t==""?0:Double.Parse(var__main_t,cul)) - 4715).ToString(cul);
+					var__main_month = ((var__main_c==""?0:Double.Parse(var__main_c,cul)) - 13).ToString(cul);
+					var__main_year = ((var__main_t==""?0:Double.Parse(var__main_t,cul)) - 4715).ToString(cul);
 				}
-				var__main_p = (Math.Floor((var__main_j==""?0:Double.Parse(var__main_j,cul)))).ToString(cul);
+				var__main_day = (Math.Floor((var__main_j==""?0:Double.Parse(var__main_j,cul)))).ToString(cul);
 				// j is reduced to its fractional day, expressed in hours, for __main_hours2hhmm.
-				var__main_j = (((var__main_j==""?0:Double.Parse(var__main_j,cul)) - (var__main_p==""?0:Double.Parse(var__main_p,cul))) * 24).ToString(cul);
+				var__main_j = (((var__main_j==""?0:Double.Parse(var__main_j,cul)) - (var__main_day==""?0:Double.Parse(var__main_day,cul))) * 24).ToString(cul);
 				// Mode "" or "0" gives year/mm/dd, "1" adds " - " and the time, "2" gives mm/dd
 				// only and "3" the time only. Any other mode returns an empty string.
 				switch(var__main_modus)
@@ -461,13 +461,13 @@ namespace Dbasic
 					case "0" : 
 						// "D2" lowercased is "d2", which still works as a two-digit integer
 						// format, so 7 prints as "07".
-						retval = var__main_m + "/" + ((int)(var__main_q==""?0:Double.Parse(var__main_q,cul))).ToString((var__main_w="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_p==""?0:Double.Parse(var__main_p,cul))).ToString(var__main_w,cul);
+						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_w="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_w,cul);
 						break;
 					case "1" : 
-						retval = var__main_m + "/" + ((int)(var__main_q==""?0:Double.Parse(var__main_q,cul))).ToString((var__main_v="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_p==""?0:Double.Parse(var__main_p,cul))).ToString(var__main_v,cul) + " - " + __main_hours2hhmm(var__main_j);
+						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_v="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_v,cul) + " - " + __main_hours2hhmm(var__main_j);
 						break;
 					case "2" : 
-						retval = (((int)(var__main_q==""?0:Double.Parse(var__main_q,cul))).ToString((var__main_u="D2".ToLower(cul)),cul)) + "/" + ((int)(var__main_p==""?0:Double.Parse(var__main_p,cul))).ToString(var__main_u,cul);
+						retval = (((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_u="D2".ToLower(cul)),cul)) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_u,cul);
 						break;
 					case "3" : 
 						retval = __main_hours2hhmm(var__main_j);

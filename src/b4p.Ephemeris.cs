@@ -6,7 +6,7 @@ namespace Dbasic {
   public partial class b4p {
     private string __main_mnuforecast_click () {
       string __main_tmpstr = "";
-      double __main_step;
+      double __main_end;
       double __main_i;
       string __main_aa;
       try {
@@ -27,11 +27,11 @@ namespace Dbasic {
         System.Windows.Forms.Application.DoEvents();
         var__main_jd = __main_tmpstr;
         // The bound is inclusive in the loop below, so start + 30 gives 31 daily rows.
-        __main_step = (((__main_tmpstr == "") ? 0 : double.Parse(__main_tmpstr, cul)) + (30d));
+        __main_end = (((__main_tmpstr == "") ? 0 : double.Parse(__main_tmpstr, cul)) + (30d));
         __main_i = double.Parse(var__main_jd, cul);
         // The sun and comet routines take no arguments and read the global var__main_jd, so
         // var__main_jd has to hold the row's date before they are called.
-        while(__main_i <= __main_step) {
+        while(__main_i <= __main_end) {
           // The Sun comes first because the comet ephemeris uses var__main_l_sun and
           // var__main_r_sun to turn heliocentric positions into geocentric ones.
           __main_sunposition();
@@ -170,15 +170,15 @@ namespace Dbasic {
     /// </summary>
     private string __main_hours2hhmm (string var__main_x) {
       string __main_a = "";
-      string __main_RemnantHours = "";
+      string __main_minutes = "";
       string __main_aa = "";
       try {
       
       __main_a = (Math.Floor((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul))))).ToString(cul);
-      __main_RemnantHours = ((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul)) - ((__main_a == "") ? 0 : double.Parse(__main_a, cul))) * 60).ToString(cul);
+      __main_minutes = ((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul)) - ((__main_a == "") ? 0 : double.Parse(__main_a, cul))) * 60).ToString(cul);
       // D2 pads to two digits but does not cap the value, so hours of 100 or more print as three
       // digits.
-      return ((int)((__main_a == "") ? 0 : double.Parse(__main_a, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul) + ":" + ((int)((__main_RemnantHours == "") ? 0 : double.Parse(__main_RemnantHours, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul);
+      return ((int)((__main_a == "") ? 0 : double.Parse(__main_a, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul) + ":" + ((int)((__main_minutes == "") ? 0 : double.Parse(__main_minutes, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul);
     
       }
       catch (Exception __main_error) {

@@ -276,19 +276,19 @@ public partial class b4p
 		{
 		try
 		{
-			string var__main_lsin = "";
-			string var__main_lcos = "";
-			string var__main_line = "";
-			// lcos, line and lsin are the x, y and z parts of the unit vector rotated about the x
-			// axis by ep.
-			var__main_lcos = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Cos(parseNumber(var__main_elg))).ToString(cul);
-			var__main_line = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_elg))*System.Math.Cos(parseNumber(var__main_ep))-System.Math.Sin(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_ep))).ToString(cul);
-			var__main_lsin = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_elg))*System.Math.Sin(parseNumber(var__main_ep))+System.Math.Sin(parseNumber(var__main_ebg))*System.Math.Cos(parseNumber(var__main_ep))).ToString(cul);
+			string var__main_si = "";
+			string var__main_co = "";
+			string var__main_kk = "";
+			// co, kk and si are the x, y and z parts of the unit vector rotated about the x axis
+			// by ep.
+			var__main_co = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Cos(parseNumber(var__main_elg))).ToString(cul);
+			var__main_kk = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_elg))*System.Math.Cos(parseNumber(var__main_ep))-System.Math.Sin(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_ep))).ToString(cul);
+			var__main_si = (System.Math.Cos(parseNumber(var__main_ebg))*System.Math.Sin(parseNumber(var__main_elg))*System.Math.Sin(parseNumber(var__main_ep))+System.Math.Sin(parseNumber(var__main_ebg))*System.Math.Cos(parseNumber(var__main_ep))).ToString(cul);
 			// atnq gets both the y and x parts so it can work out the right quadrant for RA.
-			var__main_m_raz = __main_atnq(var__main_line, var__main_lcos);
+			var__main_m_raz = __main_atnq(var__main_kk, var__main_co);
 			// Declination is taken with atan of z over the length of the xy projection, not
 			// asin(z). This keeps the input free of the domain limit of asin.
-			var__main_m_dez = System.Math.Atan(parseNumber(var__main_lsin)/System.Math.Sqrt(parseNumber(var__main_lcos)*parseNumber(var__main_lcos)+parseNumber(var__main_line)*parseNumber(var__main_line))).ToString(cul);
+			var__main_m_dez = System.Math.Atan(parseNumber(var__main_si)/System.Math.Sqrt(parseNumber(var__main_co)*parseNumber(var__main_co)+parseNumber(var__main_kk)*parseNumber(var__main_kk))).ToString(cul);
 			return "";
 		}
 		catch (Exception e)

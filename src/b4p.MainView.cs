@@ -60,7 +60,7 @@ namespace Dbasic
 		/// stores the new rise and set times.
 		/// </summary>
 		private string __main_drawcompass() {
-			string var__main_radius;
+			string var__main_needlex;
 			string var__main_y;
 			string var__main_clr;
 			string var__main_x;
@@ -102,12 +102,12 @@ namespace Dbasic
 				}
 				else {
 					__main_frmmain.drawImage(__main_frmmain.graphics, Other.GetBitmapFromString(b4pdir + "\\images\\lcdcomp.bmp"), 160, 25, 240, 105);
-					// This holds the needle tip's x coordinate: sine of the azimuth pushes it east
-					// of the centre and cosine lifts it north.
-					var__main_radius = ((200 + Math.Sin(var__main_az == "" ? 0 : double.Parse(var__main_az, cul)) * 25)).ToString(cul);
+					// The needle tip: sine of the azimuth pushes it east of the centre and cosine
+					// lifts it north.
+					var__main_needlex = ((200 + Math.Sin(var__main_az == "" ? 0 : double.Parse(var__main_az, cul)) * 25)).ToString(cul);
 					var__main_y = ((65 - Math.Cos(var__main_az == "" ? 0 : double.Parse(var__main_az, cul)) * 25)).ToString(cul);
-					__main_frmmain.line(__main_frmmain.graphics, 200, 65, (int)(var__main_radius == "" ? 0 : double.Parse(var__main_radius, cul)), (int)(var__main_y == "" ? 0 : double.Parse(var__main_y, cul)), Color.FromArgb(-1), false, false);
-					__main_frmmain.circle(__main_frmmain.graphics, (int)(var__main_radius == "" ? 0 : double.Parse(var__main_radius, cul)), (int)(var__main_y == "" ? 0 : double.Parse(var__main_y, cul)), 3, Color.FromArgb(-256), true);
+					__main_frmmain.line(__main_frmmain.graphics, 200, 65, (int)(var__main_needlex == "" ? 0 : double.Parse(var__main_needlex, cul)), (int)(var__main_y == "" ? 0 : double.Parse(var__main_y, cul)), Color.FromArgb(-1), false, false);
+					__main_frmmain.circle(__main_frmmain.graphics, (int)(var__main_needlex == "" ? 0 : double.Parse(var__main_needlex, cul)), (int)(var__main_y == "" ? 0 : double.Parse(var__main_y, cul)), 3, Color.FromArgb(-256), true);
 				}
 				// A positive latitude (north) uses the field.gif strip; south uses field-s.gif,
 				// offset by half a turn (360 px).
@@ -258,11 +258,11 @@ namespace Dbasic
 		/// </summary>
 		private string __main_composedescription() {
 			string var__main_s;
-			string var__main_cgivd;
-			string var__main_orbdirection;
+			string var__main_sunmotion;
+			string var__main_earthtrend;
 			string var__main_timeword = "";
-			string var__main_dirclr;
-			string var__main_speedclr;
+			string var__main_decdeg;
+			string var__main_northlat;
 			string var__main_cult_n1;
 			string var__main_cult_n2;
 				
@@ -289,17 +289,17 @@ namespace Dbasic
 				// rate v_s and the transverse term tv.
 				var__main_ts = (Math.Sqrt((var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)) * (var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)) + (var__main_tv == "" ? 0 : double.Parse(var__main_tv, cul)) * (var__main_tv == "" ? 0 : double.Parse(var__main_tv, cul)))).ToString(cul);
 				if ((var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)) < 0) {
-					var__main_orbdirection = "decreasing";
+					var__main_earthtrend = "decreasing";
 				}
 				else {
-					var__main_orbdirection = "increasing";
+					var__main_earthtrend = "increasing";
 				}
 				
 				if ((var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)) < 0) {
-					var__main_cgivd = "moving towards";
+					var__main_sunmotion = "moving towards";
 				}
 				else {
-					var__main_cgivd = "moving away from";
+					var__main_sunmotion = "moving away from";
 				}
 				
 				// The angular rate nn is turned to degrees and multiplied by 60 for arc minutes;
@@ -308,26 +308,26 @@ namespace Dbasic
 ((int)((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60)).ToString(var__main_cult_n2, cul) :
 ((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60).ToString(var__main_cult_n2, cul)) + " angular minutes per day on the orbit at a true space velocity of " + ((var__main_cult_n1 = "N1".ToLower(cul))[0] == 'd' ?
 ((int)(var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul))).ToString(var__main_cult_n1, cul) :
-(var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString(var__main_cult_n1, cul)) + " km/s, its distance to Earth is " + var__main_orbdirection + " by " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
+(var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString(var__main_cult_n1, cul)) + " km/s, its distance to Earth is " + var__main_earthtrend + " by " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
 ((int)Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul))).ToString(var__main_cult_n2, cul) :
 Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)).ToString(var__main_cult_n2, cul)) + " km/s, " + "while, at the present distance, the light from " + var__main_cid + " travels " + (Math.Round((var__main_re == "" ? 0 : double.Parse(var__main_re, cul)) / 173.14463348442 * (var__main_pi2 == "" ? 0 : double.Parse(var__main_pi2, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15 * 60, 2)).ToString(cul) + " minutes to Earth.\r\n\r\n";
-				var__main_s = var__main_s + "The comet is " + var__main_cgivd + " the sun at a rate of " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
+				var__main_s = var__main_s + "The comet is " + var__main_sunmotion + " the sun at a rate of " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
 ((int)Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul))).ToString(var__main_cult_n2, cul) :
 Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(var__main_cult_n2, cul)) + " km/s.\r\n\r\n";
 				// The best latitudes run from the declination plus 70 to the declination minus 70,
 				// clamped to ±90. For example, a declination of 35.4° floors to 35, giving 90 (105
 				// capped) and -35.
-				var__main_dirclr = (Math.Floor((double)((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))))).ToString(cul);
-				var__main_speedclr = ((var__main_dirclr == "" ? 0 : double.Parse(var__main_dirclr, cul)) + 70).ToString(cul);
-				if ((var__main_speedclr == "" ? 0 : double.Parse(var__main_speedclr, cul)) > 90) {
-					var__main_speedclr = "90";
+				var__main_decdeg = (Math.Floor((double)((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))))).ToString(cul);
+				var__main_northlat = ((var__main_decdeg == "" ? 0 : double.Parse(var__main_decdeg, cul)) + 70).ToString(cul);
+				if ((var__main_northlat == "" ? 0 : double.Parse(var__main_northlat, cul)) > 90) {
+					var__main_northlat = "90";
 				}
 				
-				// var__main_cgivd is reused here for the lower latitude; its direction text was
-				// already added to the note above.
-				var__main_cgivd = ((var__main_dirclr == "" ? 0 : double.Parse(var__main_dirclr, cul)) - 70).ToString(cul);
-				if ((var__main_cgivd == "" ? 0 : double.Parse(var__main_cgivd, cul)) < -90) {
-					var__main_cgivd = (-90).ToString(cul);
+				// var__main_sunmotion is reused here for the lower latitude; its direction text
+				// was already added to the note above.
+				var__main_sunmotion = ((var__main_decdeg == "" ? 0 : double.Parse(var__main_decdeg, cul)) - 70).ToString(cul);
+				if ((var__main_sunmotion == "" ? 0 : double.Parse(var__main_sunmotion, cul)) < -90) {
+					var__main_sunmotion = (-90).ToString(cul);
 				}
 				
 				// Below 45° elongation the comet is called an evening object when its longitude is
@@ -350,10 +350,10 @@ Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(va
 				// Above 30° elongation the observing window is given; at 30° or below the note
 				// says the comet is too close to the Sun, and the time word is not used.
 				if ((var__main_el == "" ? 0 : double.Parse(var__main_el, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) > 30) {
-					var__main_s = var__main_s + "The comet can be best observed between " + var__main_speedclr + " and " + var__main_cgivd + '°'.ToString(cul) + " latitudes during" + var__main_timeword + ". ";
+					var__main_s = var__main_s + "The comet can be best observed between " + var__main_northlat + " and " + var__main_sunmotion + '°'.ToString(cul) + " latitudes during" + var__main_timeword + ". ";
 				}
 				else {
-					var__main_s = var__main_s + "The comet is best positioned for observers between " + var__main_speedclr + " and " + var__main_cgivd + '°'.ToString(cul) + " latitudes but is currently too close to the Sun. ";
+					var__main_s = var__main_s + "The comet is best positioned for observers between " + var__main_northlat + " and " + var__main_sunmotion + '°'.ToString(cul) + " latitudes but is currently too close to the Sun. ";
 				}
 				
 				return var__main_s;

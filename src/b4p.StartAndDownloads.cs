@@ -475,7 +475,7 @@ namespace Dbasic
 			string var__g_response;
 			string var__d;
 			string var__m;
-			string var__sin;
+			string var__s;
 			string var__g_input_response;
 			string var__k;
 			string rtn;
@@ -483,14 +483,14 @@ namespace Dbasic
 			{
 				 var__d = ( System.Math.Floor((( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)))))).ToString(cul);
 				 var__m = (( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - (var__d == "" ? 0 : double.Parse(var__d, cul))) * 60).ToString(cul);
-				 var__sin = (((var__m == "" ? 0 : double.Parse(var__m, cul)) -  System.Math.Floor((((var__m == "" ? 0 : double.Parse(var__m, cul)))))) * 60).ToString(cul);
+				 var__s = (((var__m == "" ? 0 : double.Parse(var__m, cul)) -  System.Math.Floor((((var__m == "" ? 0 : double.Parse(var__m, cul)))))) * 60).ToString(cul);
 				// "D2" is lowercased to "d2", so the first character is always 'd' and the integer
 				// branch runs: values are cast to int and padded to at least two digits.
 				rtn = new System.Text.StringBuilder((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) < 0 ? "-" : "").Append(( var__g_response = "D2".ToLower(cul))[0] != 'd' ? (var__d == "" ? 0 : double.Parse(var__d, cul)).ToString(var__g_response, cul) : ((int)(var__d == "" ? 0 : double.Parse(var__d, cul))).ToString(var__g_response, cul))
 				.Append('°'.ToString(cul))
 				.Append(( var__g_input_response = "D2".ToLower(cul))[0] != 'd' ? (var__m == "" ? 0 : double.Parse(var__m, cul)).ToString(var__g_input_response, cul) : ((int)(var__m == "" ? 0 : double.Parse(var__m, cul))).ToString(var__g_input_response, cul))
 				.Append("'")
-				.Append(( var__k = "D2".ToLower(cul))[0] != 'd' ? (var__sin == "" ? 0 : double.Parse(var__sin, cul)).ToString(var__k, cul) : ((int)(var__sin == "" ? 0 : double.Parse(var__sin, cul))).ToString(var__k, cul))
+				.Append(( var__k = "D2".ToLower(cul))[0] != 'd' ? (var__s == "" ? 0 : double.Parse(var__s, cul)).ToString(var__k, cul) : ((int)(var__s == "" ? 0 : double.Parse(var__s, cul))).ToString(var__k, cul))
 				.Append('"'.ToString(cul)).ToString();
 			}
 			catch(System.Exception e)
