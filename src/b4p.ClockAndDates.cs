@@ -83,11 +83,11 @@ namespace Dbasic
 			{
 				// The "zzz" format yields an offset such as "+05:30". It is read as a time span, so
 				// zt holds the offset in hours, 5.5 here.
-				timeFormat = "zzz".Replace("M","m").Replace("S","s").Replace("T","t");
+				timeFormat = "zzz";
 				var__main_zt = TimeSpan.Parse(new DateTime(System.DateTime.Now.Ticks).ToString(timeFormat,cul).TrimStart('+'), cul).TotalHours.ToString(cul);
 				// timeFormat is shared and has to be restored, or the clock text would show the
 				// offset instead of the time.
-				timeFormat = "HH:mm:ss".Replace("M","m").Replace("S","s").Replace("T","t");
+				timeFormat = "HH:mm:ss";
 				retval = var__main_zt;
 				return retval;
 			}
@@ -128,8 +128,6 @@ namespace Dbasic
 		//---------------------------------------------------------------------------
 		private string __main_getmoondata()
 		{
-			string var__main_guntag = "";
-			string var__main_oster = "";
 			string retval;
 			
 			try
@@ -142,10 +140,9 @@ namespace Dbasic
 				// stay below the list's length.
 				this.__main_frmmain.drawImage(this.__main_frmmain.graphics,this.Other.GetBitmapFromString(this.__main_ilphases[(int)Math.Floor((var__main_mage==""?0:Double.Parse(var__main_mage,cul)))]),186,49);
 				
-				// The format "n1" does not start with 'd', so the age is always printed as a
-				// double with one decimal place, for example 12.4d.
-				this.__main_frmmain.drawString(this.__main_frmmain.graphics,((((var__main_oster="N1".ToLower(cul))[0] == 'd')?((int)(var__main_mage==""?0:Double.Parse(var__main_mage,cul))).ToString(var__main_oster,cul):(var__main_mage==""?0:Double.Parse(var__main_mage,cul)).ToString(var__main_oster,cul))) + "d",7,192,37,400,400,Color.FromArgb(-1));
-				this.__main_frmmain.drawString(this.__main_frmmain.graphics,((((var__main_guntag="N1".ToLower(cul))[0] == 'd')?((int)(var__main_ph_moon==""?0:Double.Parse(var__main_ph_moon,cul))).ToString(var__main_guntag,cul):(var__main_ph_moon==""?0:Double.Parse(var__main_ph_moon,cul)).ToString(var__main_guntag,cul))) + '°'.ToString(cul),7,190,85,400,400,Color.FromArgb(-1));
+				// The age is printed with one decimal place, for example 12.4d.
+				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(((var__main_mage==""?0:Double.Parse(var__main_mage,cul)).ToString("n1",cul))) + "d",7,192,37,400,400,Color.FromArgb(-1));
+				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(((var__main_ph_moon==""?0:Double.Parse(var__main_ph_moon,cul)).ToString("n1",cul))) + '°'.ToString(cul),7,190,85,400,400,Color.FromArgb(-1));
 				
 				// This marker maps age onto 50 pixels: age 0 sits at y 90 and age 29.5 at y 40.
 				this.__main_frmmain.line(this.__main_frmmain.graphics,220,(int)(90 - (var__main_mage==""?0:Double.Parse(var__main_mage,cul)) * 50 / 29.5),230,(int)(90 - (var__main_mage==""?0:Double.Parse(var__main_mage,cul)) * 50 / 29.5),Color.FromArgb(-1),false,false);
@@ -170,7 +167,7 @@ namespace Dbasic
 				// current rows.
 				if (__main_tblcity.dataTable.DefaultView.Count < 1)
 				{
-					__main_tblcity.LoadCSV("citylist.csv", ","[0],bool.Parse("true".ToLower(cul)),bool.Parse("true".ToLower(cul)));
+					__main_tblcity.LoadCSV("citylist.csv", ',',true,true);
 					// Only name and second column are shown, each half the grid width less 10.
 					// Columns 2 to 4 get width 0, which hides them while keeping their data in the
 					// table.
@@ -351,9 +348,9 @@ namespace Dbasic
 			{
 				// Closing this form stops the sidereal timer and restarts the compass and clock
 				// timers.
-				__main_timersid.Enabled = bool.Parse("false".ToLower(cul));
-				__main_timercomp.Enabled = bool.Parse("true".ToLower(cul));
-				__main_timerclocks.Enabled = bool.Parse("true".ToLower(cul));
+				__main_timersid.Enabled = false;
+				__main_timercomp.Enabled = true;
+				__main_timerclocks.Enabled = true;
 				return "";
 			}
 			catch(Exception ex)
@@ -373,7 +370,7 @@ namespace Dbasic
 				// wait instead of getting a description.
 				if (LCompareEqual(var__main_last_re,"0"))
 				{
-					((int)MessageBox.Show("Please allow 5 seconds to compute the relevant data."," Suisei",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1)).ToString(cul);
+					MessageBox.Show("Please allow 5 seconds to compute the relevant data."," Suisei",MessageBoxButtons.OK,MessageBoxIcon.Asterisk,MessageBoxDefaultButton.Button1);
 					retval = "";
 				}
 				else {
@@ -406,9 +403,6 @@ namespace Dbasic
 			string var__main_month = "";
 			string var__main_s = "";
 			string var__main_t = "";
-			string var__main_u = "";
-			string var__main_v = "";
-			string var__main_w = "";
 			string retval;
 			
 			try
@@ -459,15 +453,14 @@ namespace Dbasic
 				{
 					case "" :
 					case "0" : 
-						// "D2" lowercased is "d2", which still works as a two-digit integer
-						// format, so 7 prints as "07".
-						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_w="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_w,cul);
+						// Month and day are padded to two digits, so 7 prints as "07".
+						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul);
 						break;
 					case "1" : 
-						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_v="D2".ToLower(cul)),cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_v,cul) + " - " + __main_hours2hhmm(var__main_j);
+						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul) + " - " + __main_hours2hhmm(var__main_j);
 						break;
 					case "2" : 
-						retval = (((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString((var__main_u="D2".ToLower(cul)),cul)) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString(var__main_u,cul);
+						retval = (((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul)) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul);
 						break;
 					case "3" : 
 						retval = __main_hours2hhmm(var__main_j);

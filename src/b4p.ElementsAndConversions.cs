@@ -12,8 +12,6 @@ namespace Dbasic
 		/// </summary>
 		private string __main_showelements() /*16*/ 
 		{
-			string var__main_l1 = "";
-			string var__main_l2 = "";
 			try
 			{ 
 				//18
@@ -39,14 +37,13 @@ namespace Dbasic
 				
 				__main_lstephem.Items.Add( " Eccentricity: " + var__main_ecc); //31
 				__main_lstephem.Items.Add( " Visual Magnitude: " + var__main_mvh +" (1AU)"); //32
-				// The "N5" format starts with 'n', so the double branch runs. The angle is
-				// multiplied by rad before formatting, so ma is held in the other angular unit and
-				// converted here for display.
-				__main_lstephem.Items.Add( " Mean anomaly: " + ((var__main_l1="N5".ToLower(cul))[0]=='d'?((int)((var__main_ma==""?0:double.Parse(var__main_ma, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul)))).ToString(var__main_l1, cul):((var__main_ma==""?0:double.Parse(var__main_ma, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString(var__main_l1, cul)) + '°'.ToString(cul)); //33
+				// The angle is multiplied by rad before formatting, so ma is held in the other
+				// angular unit and converted here for display.
+				__main_lstephem.Items.Add( " Mean anomaly: " + (((var__main_ma==""?0:double.Parse(var__main_ma, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n5", cul)) + '°'.ToString(cul)); //33
 				__main_lstephem.Items.Add( " Orbit inclination " + var__main_ic0 + '°'.ToString(cul)); //35
 				__main_lstephem.Items.Add( " Ascending node: " + var__main_kn0 + '°'.ToString(cul)); //36
 				__main_lstephem.Items.Add( " Argument of perihelion: " + var__main_wn0 + '°'.ToString(cul)); //37
-				__main_lstephem.Items.Add( " Mean daily motion: " + ((var__main_l2="N8".ToLower(cul))[0]=='d'?((int)((var__main_nn==""?0:double.Parse(var__main_nn, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul)))).ToString(var__main_l2, cul):((var__main_nn==""?0:double.Parse(var__main_nn, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString(var__main_l2, cul)) + '°'.ToString(cul)); //38
+				__main_lstephem.Items.Add( " Mean daily motion: " + (((var__main_nn==""?0:double.Parse(var__main_nn, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n8", cul)) + '°'.ToString(cul)); //38
 				__main_lstephem.Items.Add( " Orbit: " + var__main_cometorbit); //39
 				// Period and next passage are listed only for closed orbits. Parabolic and
 				// hyperbolic orbits (e >= 1) have no period.
@@ -84,11 +81,9 @@ namespace Dbasic
 		private string __main_lstephem_selectionchanged(string var__main_index, string var__main_value) /*64*/ 
 		{
 			string var__main_l1 = "";
-			string var__main_l2 = "";
 			string var__main_distperihel = "";
 			string var__main_distaphel = "";
 			string var__main_sma = "";
-			string var__main_l3 = "";
 			try
 			{
 				// In ephemeris mode the rows hold other data, so index 3 is not the perihelion
@@ -114,15 +109,15 @@ namespace Dbasic
 						// = 2.5 AU and Q = 4.5 AU.
 						var__main_sma = ((var__main_q==""?0:double.Parse(var__main_q, cul))/(1-(var__main_ecc==""?0:double.Parse(var__main_ecc, cul)))).ToString(cul);
 						var__main_distaphel = ((var__main_sma==""?0:double.Parse(var__main_sma, cul))*(1+(var__main_ecc==""?0:double.Parse(var__main_ecc, cul)))).ToString(cul);
-						var__main_l1 = "Perihelion distance: " + ((var__main_l2="N6".ToLower(cul))[0]=='d'?((int)(var__main_distperihel==""?0:double.Parse(var__main_distperihel, cul))).ToString(var__main_l2, cul):(var__main_distperihel==""?0:double.Parse(var__main_distperihel, cul)).ToString(var__main_l2, cul)) + "\r\n";
-						var__main_l1 = var__main_l1 + "Aphelion distance: " + ((var__main_l2="N6".ToLower(cul))[0]=='d'?((int)(var__main_distaphel==""?0:double.Parse(var__main_distaphel, cul))).ToString(var__main_l2, cul):(var__main_distaphel==""?0:double.Parse(var__main_distaphel, cul)).ToString(var__main_l2, cul)) + "\r\n";
-						var__main_l1 = var__main_l1 + "Semi-major axis: " + ((var__main_l2="N6".ToLower(cul))[0]=='d'?((int)(var__main_sma==""?0:double.Parse(var__main_sma, cul))).ToString(var__main_l2, cul):(var__main_sma==""?0:double.Parse(var__main_sma, cul)).ToString(var__main_l2, cul)) + "\r\n";
+						var__main_l1 = "Perihelion distance: " + ((var__main_distperihel==""?0:double.Parse(var__main_distperihel, cul)).ToString("n6", cul)) + "\r\n";
+						var__main_l1 = var__main_l1 + "Aphelion distance: " + ((var__main_distaphel==""?0:double.Parse(var__main_distaphel, cul)).ToString("n6", cul)) + "\r\n";
+						var__main_l1 = var__main_l1 + "Semi-major axis: " + ((var__main_sma==""?0:double.Parse(var__main_sma, cul)).ToString("n6", cul)) + "\r\n";
 						// The length shown is 2·pi·a times au, divided by 1e6 to give millions of
 						// km. This is the circumference of a circle of radius a, not of the
 						// ellipse, so it grows more approximate as e rises.
-						var__main_l1 = var__main_l1 + "Orbit length: " +((var__main_l3="N2".ToLower(cul))[0]=='d'?((int)(2*(var__main_pi==""?0:double.Parse(var__main_pi, cul))*(var__main_sma==""?0:double.Parse(var__main_sma, cul))*(var__main_au==""?0:double.Parse(var__main_au, cul))/1000000)).ToString(var__main_l3, cul):(2*(var__main_pi==""?0:double.Parse(var__main_pi, cul))*(var__main_sma==""?0:double.Parse(var__main_sma, cul))*(var__main_au==""?0:double.Parse(var__main_au, cul))/1000000).ToString(var__main_l3, cul)) + " mio km" + "\r\n" + "\r\n";
+						var__main_l1 = var__main_l1 + "Orbit length: " +((2*(var__main_pi==""?0:double.Parse(var__main_pi, cul))*(var__main_sma==""?0:double.Parse(var__main_sma, cul))*(var__main_au==""?0:double.Parse(var__main_au, cul))/1000000).ToString("n2", cul)) + " mio km" + "\r\n" + "\r\n";
 						var__main_l1 = var__main_l1 + "Unit: AU = 149,597,871 km";
-						((int)System.Windows.Forms.MessageBox.Show(var__main_l1,  " Orbit size")).ToString(cul);
+						System.Windows.Forms.MessageBox.Show(var__main_l1,  " Orbit size");
 						break;
 				}
 				return ""; //88
@@ -196,12 +191,10 @@ namespace Dbasic
 		private string __main_degreetimemmss(string var__main_x) /*120*/ 
 		{
 			string var__main_h = "";
-			string var__main_l1 = "";
 			string var__main_m = "";
 			string var__main_m1 = "";
 			string var__main_s = "";
 			string var__main_s1 = "";
-			string var__main_l2 = "";
 			try
 			{
 				var__main_m1 = ((var__main_x==""?0:double.Parse(var__main_x, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))/15).ToString(cul);
@@ -209,10 +202,9 @@ namespace Dbasic
 				var__main_m = (((var__main_m1==""?0:double.Parse(var__main_m1, cul))-(var__main_h==""?0:double.Parse(var__main_h, cul)))*60).ToString(cul);
 				var__main_s = (((var__main_m==""?0:double.Parse(var__main_m, cul))-System.Math.Floor((double)(var__main_m==""?0:double.Parse(var__main_m, cul))))*60).ToString(cul);
 				var__main_s1 = ((var__main_s==""?0:double.Parse(var__main_s, cul))-System.Math.Floor((double)(var__main_s==""?0:double.Parse(var__main_s, cul)))).ToString(cul);
-				// The "D1" and "D2" formats truncate m and s to whole numbers through the int
-				// cast. The rounded fraction s1 is then added back onto the seconds, so the
-				// seconds show one decimal place.
-				return (((var__main_l1="D1".ToLower(cul))[0]=='d'?((int)(var__main_m==""?0:double.Parse(var__main_m, cul))).ToString(var__main_l1, cul):(var__main_m==""?0:double.Parse(var__main_m, cul)).ToString(var__main_l1, cul)) + "m" + (double.Parse(((var__main_l2="D2".ToLower(cul))[0]=='d'?((int)(var__main_s==""?0:double.Parse(var__main_s, cul))).ToString(var__main_l2, cul):(var__main_s==""?0:double.Parse(var__main_s, cul)).ToString(var__main_l2, cul)), cul)
+				// The int casts truncate m and s to whole numbers. The rounded fraction s1 is then
+				// added back onto the seconds, so the seconds show one decimal place.
+				return ((((int)(var__main_m==""?0:double.Parse(var__main_m, cul))).ToString("d1", cul)) + "m" + (double.Parse((((int)(var__main_s==""?0:double.Parse(var__main_s, cul))).ToString("d2", cul)), cul)
 							+ System.Math.Round(var__main_s1==""?0:double.Parse(var__main_s1, cul),1)).ToString(cul) + "s"); //122
 			}
 			catch (System.Exception _ex)
@@ -308,7 +300,7 @@ namespace Dbasic
 			try
 			{ 
 				//7238
-				timeFormat = ("HH:mm:ss").Replace("M", "m").Replace("S", "s").Replace("T", "t");
+				timeFormat = "HH:mm:ss";
 				var__main_x = (( var__main_x==""?0:double.Parse(var__main_x, cul)) * 3.6e+10).ToString(cul);
 				var__main_x = ((var__main_x==""?0:double.Parse(var__main_x, cul)) % 8.64e+11).ToString(cul);
 				return (new System.DateTime((long)(var__main_x==""?0:double.Parse(var__main_x, cul)))).ToString(timeFormat, cul); //7244

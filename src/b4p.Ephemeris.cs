@@ -8,7 +8,6 @@ namespace Dbasic {
       string __main_tmpstr = "";
       double __main_end;
       double __main_i;
-      string __main_aa;
       try {
       
       __main_imgbuttforecast.Text = var__main_cid;
@@ -18,8 +17,8 @@ namespace Dbasic {
       if((__main_tblf.dataTable.DefaultView.Count.ToString(cul)) == "0") {
         // The timer stays off while the loop is stepping var__main_jd, and is switched back on
         // once the table is full.
-        __main_timercomp.Enabled = Boolean.Parse("false".ToLower(cul));
-        System.Windows.Forms.Cursor.Current = (Boolean.Parse("true".ToLower(cul))) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
+        __main_timercomp.Enabled = false;
+        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
         // Julian days begin at noon, so floor(jd + deltat - 0.5) + 0.5 is 0h of the current local
         // day, from which var__main_deltat is subtracted again. For example, with deltat 0 both
         // 2460000.3 and 2459999.7 become 2459999.5.
@@ -43,10 +42,10 @@ namespace Dbasic {
             __main_jddatetime((((var__main_jd == "") ? 0 : double.Parse(var__main_jd, cul)) + ((var__main_deltat == "") ? 0 : double.Parse(var__main_deltat, cul))).ToString(cul), "2"),
             __main_degreera((((var__main_raz == "") ? 0 : double.Parse(var__main_raz, cul)) * ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul))).ToString(cul)),
             __main_degreede((((var__main_dez == "") ? 0 : double.Parse(var__main_dez, cul)) * ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul))).ToString(cul)),
-            ((var__main_re == "") ? 0 : double.Parse(var__main_re, cul)).ToString((__main_aa = "N5".ToLower(cul)), cul),
-            ((var__main_r_p == "") ? 0 : double.Parse(var__main_r_p, cul)).ToString((__main_aa = "N5".ToLower(cul)), cul),
-            (((var__main_el == "") ? 0 : double.Parse(var__main_el, cul)) * ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul))).ToString((__main_aa = "N2".ToLower(cul)), cul),
-            ((var__main_mv == "") ? 0 : double.Parse(var__main_mv, cul)).ToString((__main_aa = "N1".ToLower(cul)), cul)
+            ((var__main_re == "") ? 0 : double.Parse(var__main_re, cul)).ToString("n5", cul),
+            ((var__main_r_p == "") ? 0 : double.Parse(var__main_r_p, cul)).ToString("n5", cul),
+            (((var__main_el == "") ? 0 : double.Parse(var__main_el, cul)) * ((var__main_rad == "") ? 0 : double.Parse(var__main_rad, cul))).ToString("n2", cul),
+            ((var__main_mv == "") ? 0 : double.Parse(var__main_mv, cul)).ToString("n1", cul)
           });
           // The counter is read back from var__main_jd and then advanced by one day there, so the
           // loop test and the global date stay in step. When the loop ends, var__main_jd is one
@@ -54,8 +53,8 @@ namespace Dbasic {
           __main_i = double.Parse(var__main_jd, cul);
           var__main_jd = ((__main_i = (__main_i + 1d))).ToString(cul);
         }
-        System.Windows.Forms.Cursor.Current = (Boolean.Parse("false".ToLower(cul))) ? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
-        __main_timercomp.Enabled = Boolean.Parse("true".ToLower(cul));
+        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+        __main_timercomp.Enabled = true;
         // This recomputes after the loop, which has left var__main_jd changed.
         __main_computecomet();
       }
@@ -171,14 +170,13 @@ namespace Dbasic {
     private string __main_hours2hhmm (string var__main_x) {
       string __main_a = "";
       string __main_minutes = "";
-      string __main_aa = "";
       try {
       
       __main_a = (Math.Floor((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul))))).ToString(cul);
       __main_minutes = ((((var__main_x == "") ? 0 : double.Parse(var__main_x, cul)) - ((__main_a == "") ? 0 : double.Parse(__main_a, cul))) * 60).ToString(cul);
       // D2 pads to two digits but does not cap the value, so hours of 100 or more print as three
       // digits.
-      return ((int)((__main_a == "") ? 0 : double.Parse(__main_a, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul) + ":" + ((int)((__main_minutes == "") ? 0 : double.Parse(__main_minutes, cul))).ToString((__main_aa = "D2".ToLower(cul)), cul);
+      return ((int)((__main_a == "") ? 0 : double.Parse(__main_a, cul))).ToString("d2", cul) + ":" + ((int)((__main_minutes == "") ? 0 : double.Parse(__main_minutes, cul))).ToString("d2", cul);
     
       }
       catch (Exception __main_error) {

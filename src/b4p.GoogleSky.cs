@@ -32,9 +32,9 @@ public partial class b4p
 			// Timers and the form stay disabled while exporting, so the DoEvents call in the loop
 			// can't start other work on the shared state. They are enabled again at the end, or
 			// when the export fails.
-			__main_timercomp.Enabled = (bool.Parse("false".ToLower(cul)));
-			__main_timerclocks.Enabled = (bool.Parse("false".ToLower(cul)));
-			__main_frmmain.Enabled = (bool.Parse("false".ToLower(cul)));
+			__main_timercomp.Enabled = false;
+			__main_timerclocks.Enabled = false;
+			__main_frmmain.Enabled = false;
 			// This is the last row index, not the count, because the loop bound is inclusive (<=).
 			// With 5 rows it is 4, so rows 0 to 4 are exported. With an empty table it is -1 and
 			// the all-comets loop body never runs.
@@ -99,7 +99,7 @@ public partial class b4p
 				var__main_loop_start = "0";
 				var__main_loop_end = var__main_comet_count;
 				__main_prgbar.Width = (0);
-				__main_prgbar.Visible = (bool.Parse("true".ToLower(cul)));
+				__main_prgbar.Visible = true;
 				// The header is written with append false, which truncates any older file. The
 				// stream is then closed and reopened in append mode under the same key for the
 				// placemarks.
@@ -173,7 +173,7 @@ public partial class b4p
 				__main_galactic(var__main_raz, var__main_dez, var__main_jd);
 				var__main_str_kml = var__main_str_kml + "Galactic Longitude: " + __main_degreedhm((parseNumber(var__main_g_lon) * parseNumber(var__main_rad)).ToString(cul)) + "<br>\r\n";
 				var__main_str_kml = var__main_str_kml + "Galactic Latitude: " + __main_degreedhm((parseNumber(var__main_g_lat) * parseNumber(var__main_rad)).ToString(cul)) + "<br>\r\n";
-				var__main_str_kml = var__main_str_kml + "Elongation: " + (parseNumber(var__main_el) * parseNumber(var__main_rad)).ToString("N2".ToLower(cul), cul) + '°'.ToString(cul) + "<br>\r\n";
+				var__main_str_kml = var__main_str_kml + "Elongation: " + (parseNumber(var__main_el) * parseNumber(var__main_rad)).ToString("n2", cul) + '°'.ToString(cul) + "<br>\r\n";
 				var__main_str_kml = var__main_str_kml + "Distance Earth: " + System.Math.Round(parseNumber(var__main_re), 5).ToString(cul) + " AU<br>\r\n";
 				var__main_str_kml = var__main_str_kml + "Distance Sun: " + System.Math.Round(parseNumber(var__main_r_p), 5).ToString(cul) + " AU<br>\r\n";
 				// The divisor is light speed in AU per day, so re/173.14463348442 is the light
@@ -188,7 +188,7 @@ public partial class b4p
 				var__main_str_kml += '"'.ToString(cul);
 				var__main_str_kml += ">created with Suisei</a> \r\n";
 				// The UNREGISTERED mark is added to each placemark only while timerreg is enabled.
-				if ((((__main_timerreg.Enabled.ToString(cul)).ToLower(cul)).ToLower(cul) == "true")) {
+				if (__main_timerreg.Enabled) {
 					var__main_str_kml += "UNREGISTERED";
 				}
 				var__main_str_kml += "\t\t</font>]]></description>\r\n";
@@ -236,15 +236,15 @@ public partial class b4p
 				// selected row and recomputes it so the main display shows that comet again.
 				__main_getcometdata(var__main_lrow);
 				__main_computecomet();
-				((int) System.Windows.Forms.MessageBox.Show("Google Sky overlay saved for all comets.", " Suisei", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+				System.Windows.Forms.MessageBox.Show("Google Sky overlay saved for all comets.", " Suisei", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 } else {
-				((int) System.Windows.Forms.MessageBox.Show("Google Sky KML file saved for " + var__main_cid + ".", " Suisei", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+				System.Windows.Forms.MessageBox.Show("Google Sky KML file saved for " + var__main_cid + ".", " Suisei", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			}
-			__main_prgbar.Visible = (bool.Parse("false".ToLower(cul)));
+			__main_prgbar.Visible = false;
 			__main_prgbar.Width = (0);
-			__main_frmmain.Enabled = (bool.Parse("true".ToLower(cul)));
-			__main_timerclocks.Enabled = (bool.Parse("true".ToLower(cul)));
-			__main_timercomp.Enabled = (bool.Parse("true".ToLower(cul)));
+			__main_frmmain.Enabled = true;
+			__main_timerclocks.Enabled = true;
+			__main_timercomp.Enabled = true;
 			return "";
 		}
 		catch (Exception e)
@@ -257,10 +257,10 @@ public partial class b4p
 					((IStream) htStreams["_main_c1"]).Close();
 					htStreams.Remove("_main_c1");
 				}
-				__main_prgbar.Visible = (bool.Parse("false".ToLower(cul)));
-				__main_frmmain.Enabled = (bool.Parse("true".ToLower(cul)));
-				__main_timerclocks.Enabled = (bool.Parse("true".ToLower(cul)));
-				__main_timercomp.Enabled = (bool.Parse("true".ToLower(cul)));
+				__main_prgbar.Visible = false;
+				__main_frmmain.Enabled = true;
+				__main_timerclocks.Enabled = true;
+				__main_timercomp.Enabled = true;
 				ShowError(e,"__main_generategsky");
 				return "";
 			}

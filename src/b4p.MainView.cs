@@ -23,9 +23,9 @@ namespace Dbasic
 			try {
 				// The timer is stopped while the modal message box is open, so further ticks
 				// cannot queue more boxes behind it; it is restarted once the user closes the box.
-				__main_timerreg.Enabled = bool.Parse("false".ToLower(cul));
+				__main_timerreg.Enabled = false;
 				MessageBox.Show("Please register Suisei.\r\nhttp://www.cometsoft.example/pocket/suisei.html", " Unregistered Software", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-				__main_timerreg.Enabled = bool.Parse("true".ToLower(cul));
+				__main_timerreg.Enabled = true;
 				return "";
 			}
 			catch (Exception ex) {
@@ -42,7 +42,7 @@ namespace Dbasic
 			try {
 				// The analog clock is drawn only while the odometer flag is off; when it is on,
 				// the odometer is drawn by __main_drawcompass instead.
-				if (((!(var__main_odo.ToLower(cul) == "true")).ToString(cul)).ToLower(cul).ToLower(cul) == "true") {
+				if (!(var__main_odo.ToLower(cul) == "true")) {
 					__main_analogclock();
 				}
 				
@@ -263,15 +263,9 @@ namespace Dbasic
 			string var__main_timeword = "";
 			string var__main_decdeg;
 			string var__main_northlat;
-			string var__main_cult_n1;
-			string var__main_cult_n2;
 				
 			try {
-				// For a format whose first letter is "d" the value is cast to int, because D
-				// formatting applies only to integers; N1 and N2 always take the double branch.
-				var__main_s = "Comet " + var__main_cid + " is a " + var__main_cometorbit + " comet with an orbit inclination of " + ((var__main_cult_n1 = "N1".ToLower(cul))[0] == 'd' ?
-((int)((var__main_ic == "" ? 0 : double.Parse(var__main_ic, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)))).ToString(var__main_cult_n1, cul) :
-((var__main_ic == "" ? 0 : double.Parse(var__main_ic, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString(var__main_cult_n1, cul)) + '°'.ToString(cul) + " to the ecliptic. ";
+				var__main_s = "Comet " + var__main_cid + " is a " + var__main_cometorbit + " comet with an orbit inclination of " + (((var__main_ic == "" ? 0 : double.Parse(var__main_ic, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString("n1", cul)) + '°'.ToString(cul) + " to the ecliptic. ";
 				// Only an eccentricity below 1 gives a closed orbit, so only then are the period
 				// (rounded to 3 decimals) and the next perihelion given.
 				if ((var__main_ecc == "" ? 0 : double.Parse(var__main_ecc, cul)) < 1) {
@@ -304,16 +298,8 @@ namespace Dbasic
 				
 				// The angular rate nn is turned to degrees and multiplied by 60 for arc minutes;
 				// the light time is rounded to two decimals.
-				var__main_s = var__main_s + "Currently moving " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
-((int)((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60)).ToString(var__main_cult_n2, cul) :
-((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60).ToString(var__main_cult_n2, cul)) + " angular minutes per day on the orbit at a true space velocity of " + ((var__main_cult_n1 = "N1".ToLower(cul))[0] == 'd' ?
-((int)(var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul))).ToString(var__main_cult_n1, cul) :
-(var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString(var__main_cult_n1, cul)) + " km/s, its distance to Earth is " + var__main_earthtrend + " by " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
-((int)Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul))).ToString(var__main_cult_n2, cul) :
-Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)).ToString(var__main_cult_n2, cul)) + " km/s, " + "while, at the present distance, the light from " + var__main_cid + " travels " + (Math.Round((var__main_re == "" ? 0 : double.Parse(var__main_re, cul)) / 173.14463348442 * (var__main_pi2 == "" ? 0 : double.Parse(var__main_pi2, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15 * 60, 2)).ToString(cul) + " minutes to Earth.\r\n\r\n";
-				var__main_s = var__main_s + "The comet is " + var__main_sunmotion + " the sun at a rate of " + ((var__main_cult_n2 = "N2".ToLower(cul))[0] == 'd' ?
-((int)Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul))).ToString(var__main_cult_n2, cul) :
-Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(var__main_cult_n2, cul)) + " km/s.\r\n\r\n";
+				var__main_s = var__main_s + "Currently moving " + (((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60).ToString("n2", cul)) + " angular minutes per day on the orbit at a true space velocity of " + ((var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString("n1", cul)) + " km/s, its distance to Earth is " + var__main_earthtrend + " by " + (Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)).ToString("n2", cul)) + " km/s, " + "while, at the present distance, the light from " + var__main_cid + " travels " + (Math.Round((var__main_re == "" ? 0 : double.Parse(var__main_re, cul)) / 173.14463348442 * (var__main_pi2 == "" ? 0 : double.Parse(var__main_pi2, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15 * 60, 2)).ToString(cul) + " minutes to Earth.\r\n\r\n";
+				var__main_s = var__main_s + "The comet is " + var__main_sunmotion + " the sun at a rate of " + (Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString("n2", cul)) + " km/s.\r\n\r\n";
 				// The best latitudes run from the declination plus 70 to the declination minus 70,
 				// clamped to ±90. For example, a declination of 35.4° floors to 35, giving 90 (105
 				// capped) and -35.
@@ -410,7 +396,6 @@ Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(va
 		/// saves it as comet.gif.
 		/// </summary>
 		private string __main_butgetdss_click() {
-			string var__main_cult_f3;
 			string var__main_epoch;
 			string var__main_url;
 			
@@ -418,9 +403,7 @@ Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(va
 				__main_hard.GCCollect();
 				// The epoch is the current year plus day-of-year/365 with three decimals; for
 				// example, day 73 adds 0.200.
-				var__main_epoch = ((var__main_cult_f3 = "F3".ToLower(cul))[0] == 'd' ?
-((int)(new DateTime(DateTime.Now.Ticks).Year + new DateTime(DateTime.Now.Ticks).DayOfYear / 365d)).ToString(var__main_cult_f3, cul) :
-(new DateTime(DateTime.Now.Ticks).Year + new DateTime(DateTime.Now.Ticks).DayOfYear / 365d).ToString(var__main_cult_f3, cul));
+				var__main_epoch = ((new DateTime(DateTime.Now.Ticks).Year + new DateTime(DateTime.Now.Ticks).DayOfYear / 365d).ToString("f3", cul));
 				// Right ascension and declination are sent in degrees, joined by a comma.
 				var__main_url = "http://skyview.gsfc.nasa.gov/cgi-bin/images?Survey=DSS2IR&Equinox=" + var__main_epoch + "&Position=" + ((var__main_raz == "" ? 0 : double.Parse(var__main_raz, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString(cul) + "," + ((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString(cul) + "&Resolver=SIMBAD&Return=GIF&Size=3&Pixels=240,240&Scaling=linear&Rotation=0&Projection=Tan&lut=Grays";
 				__main_downloadfile("comet.gif", var__main_url);
@@ -437,7 +420,6 @@ Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(va
 		/// 45 gives 3 h, 0 m, 0 s and so "03h00m00s".
 		/// </summary>
 		private string __main_degreera(string var__main_x) {
-			string var__main_cult_d2;
 			string var__main_rest;
 			string var__main_dd;
 			string var__main_h;
@@ -451,13 +433,7 @@ Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString(va
 				// branch casts to int, which truncates and pads each part to two digits.
 				var__main_m = (((var__main_dd == "" ? 0 : double.Parse(var__main_dd, cul)) - (var__main_h == "" ? 0 : double.Parse(var__main_h, cul))) * 59.9999).ToString(cul);
 				var__main_ss = (((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)) - Math.Floor((double)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul)))) * 59.9999).ToString(cul);
-				var__main_rest = ((var__main_cult_d2 = "D2".ToLower(cul))[0] == 'd' ?
-((int)(var__main_h == "" ? 0 : double.Parse(var__main_h, cul))).ToString(var__main_cult_d2, cul) :
-(var__main_h == "" ? 0 : double.Parse(var__main_h, cul)).ToString(var__main_cult_d2, cul)) + "h" + ((var__main_cult_d2 = "D2".ToLower(cul))[0] == 'd' ?
-((int)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul))).ToString(var__main_cult_d2, cul) :
-(var__main_m == "" ? 0 : double.Parse(var__main_m, cul)).ToString(var__main_cult_d2, cul)) + "m" + ((var__main_cult_d2 = "D2".ToLower(cul))[0] == 'd' ?
-((int)(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul))).ToString(var__main_cult_d2, cul) :
-(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul)).ToString(var__main_cult_d2, cul)) + "s";
+				var__main_rest = (((int)(var__main_h == "" ? 0 : double.Parse(var__main_h, cul))).ToString("d2", cul)) + "h" + (((int)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul))).ToString("d2", cul)) + "m" + (((int)(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul))).ToString("d2", cul)) + "s";
 				return var__main_rest;
 			}
 			catch (Exception ex) {

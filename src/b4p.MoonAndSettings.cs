@@ -85,7 +85,7 @@ namespace Dbasic{
 			try {
 				 // The registration timer is stopped while the dialog is open. It is restarted
 				 // below only when the key is not accepted.
-				 __main_timerreg.Enabled = bool.Parse("false".ToLower(cul));
+				 __main_timerreg.Enabled = false;
 				key = __main_input.Show("Please enter your registration key\r\nand press the [OK] button.","Registration","",-1,-1);
 				// On a match, the key is stored as "Owner" under var__main_regkey in the
 				// current-user root and the menu entry is disabled. Returning here leaves the
@@ -94,7 +94,7 @@ namespace Dbasic{
 					 __main_reg.RootKey(Registry.Registry.rtCurrentUser);
 					 __main_reg.SetStringValue(var__main_regkey, "Owner", var__main_honyaku);
 					 System.Windows.Forms.MessageBox.Show("The software is now registered. Thank you!", " Confirmation", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
-					 __main_mnuregister.Enabled = bool.Parse("false".ToLower(cul));
+					 __main_mnuregister.Enabled = false;
 					 return "";
 				}
 				// An empty key, as from an empty or cancelled entry, shows no error message and
@@ -102,7 +102,7 @@ namespace Dbasic{
 				if (!(key == "")) {
 					System.Windows.Forms.MessageBox.Show("Wrong registration key!", " Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				}
-				 __main_timerreg.Enabled = bool.Parse("true".ToLower(cul));
+				 __main_timerreg.Enabled = true;
 				 return "";
 
 			}catch (Exception exc) {
@@ -154,7 +154,7 @@ namespace Dbasic{
 				 // bool.ToString yields "True" or "False", so the result is lowercased to keep the
 				 // stored form "true"/"false". Any stored value other than "true", including an
 				 // empty string, toggles to "true".
-				 var__main_backlight = (!(var__main_backlight.ToLower(cul).ToString(cul) == "true")).ToString(cul).ToLower(cul);
+				 var__main_backlight = (!(var__main_backlight.ToLower(cul) == "true")).ToString(cul).ToLower(cul);
 				if (var__main_backlight.ToLower(cul) == "true") {
 					 __main_hard.BackLightOn();
 				}else {
@@ -283,7 +283,7 @@ namespace Dbasic{
 				 System.Drawing.Color black = System.Drawing.Color.FromArgb(-16777216);
 				transColor = black;
 				 foreBrush.Color = black;
-				 __main_frmimage.ForeLayer = bool.Parse("true".ToLower(cul));
+				 __main_frmimage.ForeLayer = true;
 				 __main_drawdsschart();
 				 __main_frmimage.show();
 				 __main_frmimage.Refresh();
@@ -307,7 +307,7 @@ namespace Dbasic{
 			try {
 				 var__main_h = (System.Math.Floor((double)((var__main_x==""? 0:Double.Parse(var__main_x,cul)  )))).ToString(cul);
 				 var__main_m = (((var__main_x==""? 0:Double.Parse(var__main_x,cul)  ) - (var__main_h==""? 0:Double.Parse(var__main_h,cul)  )) * 60.0).ToString(cul);
-				 return ((int)(var__main_h==""? 0:Double.Parse(var__main_h,cul)  )).ToString("D2".ToLower(cul),cul) + "h" + ((int)(var__main_m==""? 0:Double.Parse(var__main_m,cul)  )).ToString("D2".ToLower(cul),cul) + "m";
+				 return ((int)(var__main_h==""? 0:Double.Parse(var__main_h,cul)  )).ToString("d2",cul) + "h" + ((int)(var__main_m==""? 0:Double.Parse(var__main_m,cul)  )).ToString("d2",cul) + "m";
 			}catch (Exception exc) {
 				this.ShowError(exc,"__main_hours2hhmmlong");
 				return "";
@@ -353,10 +353,10 @@ namespace Dbasic{
 				 __main_frmmain.cancelClose = true;
 				 return "";
 				}
-				 // The condition is always true, so the wait cursor shows while the timer stops,
-				 // the settings are saved and __main_registerpath runs.
-				 System.Windows.Forms.Cursor.Current = bool.Parse("true".ToLower(cul))? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
-				 __main_timercomp.Enabled = bool.Parse("false".ToLower(cul));
+				 // The wait cursor shows while the timer stops, the settings are saved and
+				 // __main_registerpath runs.
+				 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+				 __main_timercomp.Enabled = false;
 				 __main_saveinifile();
 				 __main_registerpath();
 				// Only when cPPC is "true" is the backlight returned to normal and a collection
@@ -365,8 +365,8 @@ namespace Dbasic{
 					 __main_hard.BackLightNormal();
 					 __main_hard.GCCollect();
 				}
-				 // The condition is always false, so the default cursor is restored.
-				 System.Windows.Forms.Cursor.Current = bool.Parse("false".ToLower(cul))? System.Windows.Forms.Cursors.WaitCursor : System.Windows.Forms.Cursors.Default;
+				 // The default cursor is restored.
+				 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				 return "";
 
 			}catch (Exception exc) {

@@ -31,7 +31,7 @@ namespace Dbasic
 				if (! CEnhancedObject.htShemotAzamim.Contains(__main_input)) CEnhancedObject.htShemotAzamim.Add(__main_input, "__main_input");
 				__main_reg.RootKey(Registry.Registry.rtCurrentUser);
 				__main_registration();
-				 System.Windows.Forms.Cursor.Current = bool.Parse("True".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor :  System.Windows.Forms.Cursors.Default;
+				 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				htControls.Remove("__main_hard");
 				__main_hard = new System.Hardware();
 				htControls.Add("__main_hard",  __main_hard);
@@ -50,7 +50,7 @@ namespace Dbasic
 				else
 				{
 					  __main_mnusystem.Text = "";
-					  __main_mnusystem.Enabled = bool.Parse("False".ToLower(cul));
+					  __main_mnusystem.Enabled = false;
 					var__main_browser = "c:\\program files\\internet explorer\\iexplore.exe";
 					__main_reg.RootKey(Registry.Registry.rtLocalMachine);
 					var__main_browser = Other.GetStringFromObject( __main_reg.GetValue("SOFTWARE\\Classes\\http\\Shell\\open\\command",""));
@@ -61,7 +61,7 @@ namespace Dbasic
 					String0 = var__main_browser.ToUpper(cul).IndexOf(".EXE",0).ToString(cul);
 					var__main_browser = Other.SubString(var__main_browser,0,(int)(( String0 == "" ? 0 : double.Parse(String0, cul)) + 4));
 				}
-				if ( System.IO.File.Exists( System.IO.Path.Combine(b4pdir, "suisei.ini")).ToString(cul).ToLower(cul) == "True".ToLower(cul))
+				if ( System.IO.File.Exists( System.IO.Path.Combine(b4pdir, "suisei.ini")))
 				{
 					// suisei.ini is read line by line in this fixed order: longitude, latitude,
 					// time zone, last city, altitude, selected row. Any missing line is stored as
@@ -98,17 +98,15 @@ namespace Dbasic
 				// Time zone offset in days, e.g. a zone of 9 gives 0.375.
 				var__main_deltat = ((( var__main_zt == "" ? 0 : double.Parse(var__main_zt, cul)) / 24)).ToString(cul);
 				__main_panriseset.Top = 270;
-				// Lowercasing and then mapping m to M gives "ddd MMM dd, yyyy", so the month is
-				// not read as minutes.
-				dateFormat =  "ddd mmm dd, yyyy".ToLower(cul).Replace("m", "M");;
-				timeFormat =  "HH:mm:ss".Replace("M", "m").Replace("S", "s").Replace("T", "t");;
+				dateFormat = "ddd MMM dd, yyyy";
+				timeFormat = "HH:mm:ss";
 				__main_frmmain.show();
 				// Path.Combine returns its second argument when that argument is rooted. Because
 				// b4pdir is already prefixed, the result is b4pdir\images\phases.dat whenever
 				// b4pdir is an absolute path.
 				htStreams.Add("_main_p1", new CStreamRandom(System.IO.Path.Combine(b4pdir, b4pdir + "\\images\\phases.dat"),System.IO.FileMode.OpenOrCreate,System.IO.FileAccess.ReadWrite));
 				htControls.Remove("__main_bin");
-				__main_bin = new BinaryFile.BinaryFile( (System.IO.Stream)htStreams["_main_p1"], bool.Parse("True".ToLower(cul)));
+				__main_bin = new BinaryFile.BinaryFile( (System.IO.Stream)htStreams["_main_p1"], true);
 				htControls.Add("__main_bin",  __main_bin);
 				if (! CEnhancedObject.htShemotAzamim.Contains(__main_bin)) CEnhancedObject.htShemotAzamim.Add(__main_bin, "__main_bin");
 				 String0 = "0";
@@ -121,31 +119,31 @@ namespace Dbasic
 					 double t; String0 = (t = ( i + 1)).ToString(cul); ;
 				}
 				if (htStreams.Contains("_main_p1")) {((IStream)htStreams["_main_p1"]).Close(); htStreams.Remove("_main_p1"); System.GC.Collect();}
-				 __main_tblobj.LoadCSV("suisei.csv", ","[0],bool.Parse("True".ToLower(cul)),bool.Parse("True".ToLower(cul)));
+				 __main_tblobj.LoadCSV("suisei.csv", ',',true,true);
 				__main_tblobj.TableStyles[0].GridColumnStyles[ __main_tblobj.TableStyles[0].GridColumnStyles[0].MappingName].Width = 160;
 				 __main_getcometdata(var__main_lrow);
 				 __main_imgbuttmainhead.Text = var__main_cid;
-				__main_timercomp.Enabled = bool.Parse("True".ToLower(cul));
+				__main_timercomp.Enabled = true;
 				__main_timercomp_tick();
-				__main_timerclocks.Enabled = bool.Parse("True".ToLower(cul));
+				__main_timerclocks.Enabled = true;
 				__main_timerclocks_tick();
-				__main_tblf.AddCol(typeof(string),"Date", 60,bool.Parse("False".ToLower(cul)));
-        		__main_tblf.AddCol(typeof(string),"RA", 80,bool.Parse("False".ToLower(cul)));
-        		__main_tblf.AddCol(typeof(string),"Dec", 80,bool.Parse("False".ToLower(cul)));
-        		__main_tblf.AddCol(typeof(string),"Earth [AU]", 60,bool.Parse("False".ToLower(cul)));
-				__main_tblf.AddCol(typeof(string),"Sun [AU]", 60,bool.Parse("False".ToLower(cul)));
-				__main_tblf.AddCol(typeof(string),"Elong [" + '°'.ToString(cul) + "]",  60,bool.Parse("False".ToLower(cul)));
-				__main_tblf.AddCol(typeof(string),"Mag",  40,bool.Parse("False".ToLower(cul)));
+				__main_tblf.AddCol(typeof(string),"Date", 60,false);
+        		__main_tblf.AddCol(typeof(string),"RA", 80,false);
+        		__main_tblf.AddCol(typeof(string),"Dec", 80,false);
+        		__main_tblf.AddCol(typeof(string),"Earth [AU]", 60,false);
+				__main_tblf.AddCol(typeof(string),"Sun [AU]", 60,false);
+				__main_tblf.AddCol(typeof(string),"Elong [" + '°'.ToString(cul) + "]",  60,false);
+				__main_tblf.AddCol(typeof(string),"Mag",  40,false);
 				 __main_tblf.TableStyles[0].HeaderBackColor =  System.Drawing.Color.FromArgb( -8093052);
 				 __main_tblf.TableStyles[0].HeaderForeColor =  System.Drawing.Color.FromArgb( -1);
 				 __main_tblf.TableStyles[0].GridLineColor =  System.Drawing.Color.FromArgb( -8093052);
 				// On first run, with no ini file, the settings dialog opens after the defaults
 				// above are in place.
-				if ( System.IO.File.Exists( System.IO.Path.Combine(b4pdir, "suisei.ini")).ToString(cul).ToLower(cul) == "False".ToLower(cul))
+				if (! System.IO.File.Exists( System.IO.Path.Combine(b4pdir, "suisei.ini")))
 				{
 					 __main_mnusetting_click();
 				}
-				 System.Windows.Forms.Cursor.Current = bool.Parse("False".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor :  System.Windows.Forms.Cursors.Default;
+				 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				rtn = "";
 			}
 			catch(System.Exception e)
@@ -240,9 +238,9 @@ namespace Dbasic
 			string rtn;
 			try
 			{
-				 __main_timercomp.Enabled = bool.Parse("False".ToLower(cul));
-				 __main_timerclocks.Enabled = bool.Parse("False".ToLower(cul));
-				 __main_timersid.Enabled = bool.Parse("True".ToLower(cul));
+				 __main_timercomp.Enabled = false;
+				 __main_timerclocks.Enabled = false;
+				 __main_timersid.Enabled = true;
 				__main_timersid_tick();
 				 __main_frmsunearth.show();
 				rtn = "";
@@ -282,7 +280,7 @@ namespace Dbasic
 				}
 				if(!failed)
 				{
-					 System.Windows.Forms.Cursor.Current = bool.Parse("True".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor :  System.Windows.Forms.Cursors.Default;
+					 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 					// From here on an exception is routed to the offline message box instead of
 					// ShowError. Any code placed above this line keeps the plain error path.
 					goto__main_downloadfile = 1;
@@ -298,9 +296,9 @@ namespace Dbasic
 					__main_response.Value =  __main_request.GetResponse();
 					 // ret is reused to hold the "n0" format, so the length shows with group
 					 // separators, e.g. 1234567 becomes "1,234,567".
-					 __main_buttrade.Text = "Data: " + __main_response.ContentLength.ToString( ret = "N0".ToLower(cul), cul) + " Bytes";
+					 __main_buttrade.Text = "Data: " + __main_response.ContentLength.ToString( ret = "n0", cul) + " Bytes";
 					htControls.Remove("__main_reader");
-					__main_reader = new BinaryFile.BinaryFile( __main_response.GetStream(), bool.Parse("True".ToLower(cul)));
+					__main_reader = new BinaryFile.BinaryFile( __main_response.GetStream(), true);
 					htControls.Add("__main_reader",  __main_reader);
 					if (! CEnhancedObject.htShemotAzamim.Contains(__main_reader)) CEnhancedObject.htShemotAzamim.Add(__main_reader, "__main_reader");
 					
@@ -309,7 +307,7 @@ namespace Dbasic
 						// and removes it right after.
 						htStreams.Add("_main_c1", new CStreamRandom(System.IO.Path.Combine(b4pdir, var__main_localfile),System.IO.FileMode.Create,System.IO.FileAccess.ReadWrite));
 						htControls.Remove("__main_writer");
-						__main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], bool.Parse("False".ToLower(cul)));
+						__main_writer = new BinaryFile.BinaryFile((System.IO.Stream)htStreams["_main_c1"], false);
 						htControls.Add("__main_writer",  __main_writer);
 						if (! CEnhancedObject.htShemotAzamim.Contains(__main_writer)) CEnhancedObject.htShemotAzamim.Add(__main_writer, "__main_writer");
 						
@@ -326,13 +324,13 @@ namespace Dbasic
 						if (htStreams.Contains("_main_c1")) {((IStream)htStreams["_main_c1"]).Close(); htStreams.Remove("_main_c1"); System.GC.Collect();}
 					 __main_response.Close();
 					 __main_drawdsschart();
-					 System.Windows.Forms.Cursor.Current = bool.Parse("False".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor :  System.Windows.Forms.Cursors.Default;
+					 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 					rtn = "";
 				}
 				else
 				{
-					 System.Windows.Forms.Cursor.Current = bool.Parse("False".ToLower(cul)) ? System.Windows.Forms.Cursors.WaitCursor :  System.Windows.Forms.Cursors.Default;
-					((int)System.Windows.Forms.MessageBox.Show("Connection error or device is offline.", " Suisei DSS Access", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+					 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+					System.Windows.Forms.MessageBox.Show("Connection error or device is offline.", " Suisei DSS Access", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					rtn = "";
 				}
 			}
@@ -377,7 +375,7 @@ namespace Dbasic
 				if(!failed)
 				{
 					goto__main_mnudataupdate_click = 1;
-					 __main_panupdate.Visible = bool.Parse("True".ToLower(cul));
+					 __main_panupdate.Visible = true;
 					 __main_labupdate.Text = "connecting...";
 					 // DoEvents lets the status label repaint before the blocking request. Without
 					 // it the panel would show stale text until the download ends.
@@ -404,7 +402,7 @@ namespace Dbasic
 					 System.Threading.Thread.Sleep(1000);
 					 __main_labupdate.Text = "saving database...";
 					 System.Windows.Forms.Application.DoEvents();
-					htStreams.Add("_main_c1", new CStreamWriter(System.IO.Path.Combine(b4pdir, "suisei.csv"),bool.Parse("False".ToLower(cul)),System.Text.Encoding.UTF8));
+					htStreams.Add("_main_c1", new CStreamWriter(System.IO.Path.Combine(b4pdir, "suisei.csv"),false,System.Text.Encoding.UTF8));
 					((System.IO.StreamWriter)htStreams["_main_c1"]).WriteLine(var__s);
 					if (htStreams.Contains("_main_c1")) {((IStream)htStreams["_main_c1"]).Close(); htStreams.Remove("_main_c1"); System.GC.Collect();}
 					 System.Threading.Thread.Sleep(1000);
@@ -412,13 +410,13 @@ namespace Dbasic
 					 System.Windows.Forms.Application.DoEvents();
 					 // The column width has to be set after LoadCSV, since reloading rebuilds the
 					 // table style.
-					 __main_tblobj.LoadCSV("suisei.csv", ","[0],bool.Parse("True".ToLower(cul)),bool.Parse("True".ToLower(cul)));
+					 __main_tblobj.LoadCSV("suisei.csv", ',',true,true);
 					__main_tblobj.TableStyles[0].GridColumnStyles[ __main_tblobj.TableStyles[0].GridColumnStyles[0].MappingName].Width = 160;
 					 System.Threading.Thread.Sleep(1000);
 					 __main_labupdate.Text = "update complete!";
 					 System.Windows.Forms.Application.DoEvents();
 					 System.Threading.Thread.Sleep(1000);
-					 __main_panupdate.Visible = bool.Parse("False".ToLower(cul));
+					 __main_panupdate.Visible = false;
 					 // Recomputes the selected comet from the saved row index, so the display
 					 // matches the freshly loaded rows.
 					 __main_getcometdata(var__main_lrow);
@@ -428,8 +426,8 @@ namespace Dbasic
 				else
 				{
 					 __main_labupdate.Text = "Update failed.";
-					((int)System.Windows.Forms.MessageBox.Show("Connection error or device is offline.", " Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
-					 __main_panupdate.Visible = bool.Parse("False".ToLower(cul));
+					System.Windows.Forms.MessageBox.Show("Connection error or device is offline.", " Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+					 __main_panupdate.Visible = false;
 					rtn = "";
 				}
 			}
@@ -472,25 +470,21 @@ namespace Dbasic
 		/// </summary>
 		private string __main_degreedhm(string var__main_x)
 		{
-			string var__g_response;
 			string var__d;
 			string var__m;
 			string var__s;
-			string var__g_input_response;
-			string var__k;
 			string rtn;
 			try
 			{
 				 var__d = ( System.Math.Floor((( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)))))).ToString(cul);
 				 var__m = (( System.Math.Abs(var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - (var__d == "" ? 0 : double.Parse(var__d, cul))) * 60).ToString(cul);
 				 var__s = (((var__m == "" ? 0 : double.Parse(var__m, cul)) -  System.Math.Floor((((var__m == "" ? 0 : double.Parse(var__m, cul)))))) * 60).ToString(cul);
-				// "D2" is lowercased to "d2", so the first character is always 'd' and the integer
-				// branch runs: values are cast to int and padded to at least two digits.
-				rtn = new System.Text.StringBuilder((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) < 0 ? "-" : "").Append(( var__g_response = "D2".ToLower(cul))[0] != 'd' ? (var__d == "" ? 0 : double.Parse(var__d, cul)).ToString(var__g_response, cul) : ((int)(var__d == "" ? 0 : double.Parse(var__d, cul))).ToString(var__g_response, cul))
+				// Each part is cast to int and padded to at least two digits.
+				rtn = new System.Text.StringBuilder((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) < 0 ? "-" : "").Append(((int)(var__d == "" ? 0 : double.Parse(var__d, cul))).ToString("d2", cul))
 				.Append('°'.ToString(cul))
-				.Append(( var__g_input_response = "D2".ToLower(cul))[0] != 'd' ? (var__m == "" ? 0 : double.Parse(var__m, cul)).ToString(var__g_input_response, cul) : ((int)(var__m == "" ? 0 : double.Parse(var__m, cul))).ToString(var__g_input_response, cul))
+				.Append(((int)(var__m == "" ? 0 : double.Parse(var__m, cul))).ToString("d2", cul))
 				.Append("'")
-				.Append(( var__k = "D2".ToLower(cul))[0] != 'd' ? (var__s == "" ? 0 : double.Parse(var__s, cul)).ToString(var__k, cul) : ((int)(var__s == "" ? 0 : double.Parse(var__s, cul))).ToString(var__k, cul))
+				.Append(((int)(var__s == "" ? 0 : double.Parse(var__s, cul))).ToString("d2", cul))
 				.Append('"'.ToString(cul)).ToString();
 			}
 			catch(System.Exception e)

@@ -454,12 +454,12 @@ namespace Dbasic
             {
                 // The chart is drawn only when comet.gif exists in the program folder. Otherwise
                 // the form is left as it was.
-                if (File.Exists(Path.Combine(this.b4pdir, "comet.gif")).ToString(cul).ToLower(cul).ToLower(cul) == "true")
+                if (File.Exists(Path.Combine(this.b4pdir, "comet.gif")))
                 {
                     this.__main_hard.GCCollect();
-                    this.__main_frmimage.drawImage(this.__main_frmimage.graphics, this.Other.GetBitmapFromString("comet.gif"), 0, 14, 240, 0xfe);
-                    this.__main_frmimage.drawString(this.__main_frmimage.graphics, "FOV 3" + '°'.ToString(cul), 8.0, 5, 0x19, 400, 400, Color.FromArgb(-1));
-                    this.__main_frmimage.drawImage(this.__main_frmimage.foreGraphics, this.Other.GetBitmapFromString(this.b4pdir + @"\images\comet.png"), 0x70, 0x74, 0x90, 0x94);
+                    this.__main_frmimage.drawImage(this.__main_frmimage.graphics, this.Other.GetBitmapFromString("comet.gif"), 0, 14, 240, 254);
+                    this.__main_frmimage.drawString(this.__main_frmimage.graphics, "FOV 3" + '°'.ToString(cul), 8.0, 5, 25, 400, 400, Color.FromArgb(-1));
+                    this.__main_frmimage.drawImage(this.__main_frmimage.foreGraphics, this.Other.GetBitmapFromString(this.b4pdir + @"\images\comet.png"), 112, 116, 144, 148);
                     // The RA and Dec strings are kept in radians and multiplied by var__main_rad
                     // to get degrees before they are formatted. If var__main_rad is empty it is
                     // read as 0, which makes both values show as zero.
@@ -490,11 +490,10 @@ namespace Dbasic
 
         private string __main_odometer()
         {
-            string format = "";
-            string str2 = "";
+            string angle = "";
             try
             {
-                this.__main_frmmain.drawImage(this.__main_frmmain.graphics, this.Other.GetBitmapFromString(this.b4pdir + @"\images\speed.bmp"), 0, 0x19, 80, 0x69);
+                this.__main_frmmain.drawImage(this.__main_frmmain.graphics, this.Other.GetBitmapFromString(this.b4pdir + @"\images\speed.bmp"), 0, 25, 80, 105);
                 if ((((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul)) > ((double) 60)) || (((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul)) < -60))
                 {
                     return "";
@@ -503,19 +502,14 @@ namespace Dbasic
                 // unit of speed, divided by the degrees-per-radian constant. The needle is only
                 // drawn inside ±60, which is ±180 degrees of dial. A value past that range returns
                 // after the dial background is drawn and before the needle and number are drawn.
-                str2 = ((3.0 * ((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul))) / ((this.var__main_rad == "") ? ((double) 0) : double.Parse(this.var__main_rad, cul))).ToString(cul);
+                angle = ((3.0 * ((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul))) / ((this.var__main_rad == "") ? ((double) 0) : double.Parse(this.var__main_rad, cul))).ToString(cul);
                 // The needle is 29 pixels long and pivots at (40, 65). Sine moves it along x and
                 // minus cosine along y, so an angle of 0 points straight up. Positive speeds turn
                 // it clockwise.
-                this.__main_frmmain.line(this.__main_frmmain.graphics, 40, 0x41, (int) ((40.0 + (Math.Sin((str2 == "") ? ((double) 0) : double.Parse(str2, cul)) * 29.0))), (int) ((65.0 - (Math.Cos((str2 == "") ? ((double) 0) : double.Parse(str2, cul)) * 29.0))), Color.FromArgb(-3750970), false, false);
-                CEnhancedForm form = this.__main_frmmain;
-                Graphics graphics = this.__main_frmmain.graphics;
-                string str3 = "N2".ToLower(cul);
-                format = str3;
+                this.__main_frmmain.line(this.__main_frmmain.graphics, 40, 65, (int) ((40.0 + (Math.Sin((angle == "") ? ((double) 0) : double.Parse(angle, cul)) * 29.0))), (int) ((65.0 - (Math.Cos((angle == "") ? ((double) 0) : double.Parse(angle, cul)) * 29.0))), Color.FromArgb(-3750970), false, false);
                 // The number shown is the magnitude, so the direction of the speed appears only
                 // through which side the needle swings to.
-                string str = (str3[0] != 'd') ? Math.Abs((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul)).ToString(format, cul) : ((int) Math.Abs((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul))).ToString(format, cul);
-                form.drawString(graphics, str, 7.0, 0x1c, 0x47, 400, 400, Color.FromArgb(-1));
+                this.__main_frmmain.drawString(this.__main_frmmain.graphics, Math.Abs((this.var__main_v_e == "") ? ((double) 0) : double.Parse(this.var__main_v_e, cul)).ToString("n2", cul), 7.0, 28, 71, 400, 400, Color.FromArgb(-1));
                 return "";
             }
             catch (Exception exception)
@@ -565,7 +559,7 @@ namespace Dbasic
                 str = str + ".NET Ver " + this.__main_hard.NetVersion + "\r\n\r\n";
                 str = str + "Comet Elements: IAU MPC\r\n\r\n";
                 str = str + "Be wary of observing comets near the sun. NEVER point any kind of optical instrument at the sun--instant blindness will be the most probable result.";
-                this.__main_frmabout.drawImage(this.__main_frmabout.graphics, this.Other.GetBitmapFromString("suisei.gif"), 20, 20, 0x34, 0x34);
+                this.__main_frmabout.drawImage(this.__main_frmabout.graphics, this.Other.GetBitmapFromString("suisei.gif"), 20, 20, 52, 52);
                 this.__main_lababout.Text = str;
                 this.__main_frmabout.show();
                 return "";
@@ -579,70 +573,44 @@ namespace Dbasic
 
         private string __main_degreede(string var__main_x)
         {
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
-            string str5 = "";
-            string format = "";
-            string str7 = "";
+            string degrees = "";
+            string minutes = "";
+            string seconds = "";
             try
             {
                 // Whole degrees are taken from the absolute value, so the sign is handled once, at
                 // the end, as a "+" or "-" prefix. Zero falls on the "+" branch.
-                double d = Math.Floor(Math.Abs((var__main_x == "") ? ((double) 0) : double.Parse(var__main_x, cul)));
-                format = d.ToString(cul);
+                degrees = (Math.Floor(Math.Abs((var__main_x == "") ? ((double) 0) : double.Parse(var__main_x, cul)))).ToString(cul);
                 // The fraction is scaled by 59.9999 rather than 60, so rounding cannot produce 60
                 // minutes or 60 seconds. For 12.5 the minutes come out as 29.99995, printed as 29,
                 // not 30.
-                double num2 = (Math.Abs((var__main_x == "") ? ((double) 0) : double.Parse(var__main_x, cul)) - ((format == "") ? ((double) 0) : double.Parse(format, cul))) * 59.9999;
-                str3 = num2.ToString(cul);
+                minutes = ((Math.Abs((var__main_x == "") ? ((double) 0) : double.Parse(var__main_x, cul)) - ((degrees == "") ? ((double) 0) : double.Parse(degrees, cul))) * 59.9999).ToString(cul);
                 // Seconds are taken from the fractional part of the minutes, scaled the same way.
                 // Each part is then cut to an int and padded to two digits, so -5.25 is shown as
                 // -05°14'59".
-                double num3 = (((str3 == "") ? ((double) 0) : double.Parse(str3, cul)) - Math.Floor(((str3 == "") ? ((double) 0) : double.Parse(str3, cul)))) * 59.9999;
-                str7 = num3.ToString(cul);
+                seconds = ((((minutes == "") ? ((double) 0) : double.Parse(minutes, cul)) - Math.Floor(((minutes == "") ? ((double) 0) : double.Parse(minutes, cul)))) * 59.9999).ToString(cul);
                 if (((var__main_x == "") ? ((double) 0) : double.Parse(var__main_x, cul)) >= 0.0)
                 {
                     return (
                         "+" +
-                        (((str = "D2".ToLower(cul))[0] == 'd') 
-                            ? ((int) ((format == "") ? ((double) 0) : double.Parse(format, cul))).ToString(str, cul)
-                            : ((format == "") ? ((double) 0) : double.Parse(format, cul)).ToString(str, cul)
-                        ) +
+                        (((int) ((degrees == "") ? ((double) 0) : double.Parse(degrees, cul))).ToString("d2", cul)) +
                         '°'.ToString(cul) + 
-                        (((str2 = "D2".ToLower(cul))[0] == 'd') 
-                            ? ((int) ((str3 == "") ? ((double) 0) : double.Parse(str3, cul))).ToString(str2, cul)
-                            : ((str3 == "") ? ((double) 0) : double.Parse(str3, cul)).ToString(str2, cul)
-                        ) +
+                        (((int) ((minutes == "") ? ((double) 0) : double.Parse(minutes, cul))).ToString("d2", cul)) +
                         "'" +
-                        (((str5 = "D2".ToLower(cul))[0] == 'd') 
-                            ? ((int) ((str7 == "") ? ((double) 0) : double.Parse(str7, cul))).ToString(str5, cul)
-                            : ((str7 == "") ? ((double) 0) : double.Parse(str7, cul)).ToString(str5, cul)
-                        ) +
+                        (((int) ((seconds == "") ? ((double) 0) : double.Parse(seconds, cul))).ToString("d2", cul)) +
                         '"'.ToString(cul)
                     );
                 }
                 // The degree string is already non-negative at this point, so this Abs call leaves
                 // the value unchanged.
-                double num4 = Math.Abs((format == "") ? ((double) 0) : double.Parse(format, cul));
-                format = num4.ToString(cul);
+                degrees = (Math.Abs((degrees == "") ? ((double) 0) : double.Parse(degrees, cul))).ToString(cul);
                 return (
                     "-" + 
-                    (((str4 = "D2".ToLower(cul))[0] == 'd') 
-                        ? ((int) ((format == "") ? ((double) 0) : double.Parse(format, cul))).ToString(str4, cul)
-                        : ((format == "") ? ((double) 0) : double.Parse(format, cul)).ToString(str4, cul)
-                    ) +
+                    (((int) ((degrees == "") ? ((double) 0) : double.Parse(degrees, cul))).ToString("d2", cul)) +
                     '°'.ToString(cul) +
-                    (((str2 = "D2".ToLower(cul))[0] == 'd') 
-                        ? ((int) ((str3 == "") ? ((double) 0) : double.Parse(str3, cul))).ToString(str2, cul)
-                        : ((str3 == "") ? ((double) 0) : double.Parse(str3, cul)).ToString(str2, cul)
-                    ) +
+                    (((int) ((minutes == "") ? ((double) 0) : double.Parse(minutes, cul))).ToString("d2", cul)) +
                     "'" +
-                    (((str5 = "D2".ToLower(cul))[0] == 'd') 
-                        ? ((int) ((str7 == "") ? ((double) 0) : double.Parse(str7, cul))).ToString(str5, cul)
-                        : ((str7 == "") ? ((double) 0) : double.Parse(str7, cul)).ToString(str5, cul)
-                    ) +
+                    (((int) ((seconds == "") ? ((double) 0) : double.Parse(seconds, cul))).ToString("d2", cul)) +
                     '"'.ToString(cul)
                 );
             }
@@ -663,10 +631,10 @@ namespace Dbasic
                 // registration timer is started instead.
                 if (this.RCompareEqual(this.Other.GetStringFromObject(this.__main_reg.GetValue(this.var__main_regkey, "Owner")), this.var__main_honyaku))
                 {
-                    this.__main_mnuregister.Enabled = bool.Parse("false".ToLower(cul));
+                    this.__main_mnuregister.Enabled = false;
                     return "";
                 }
-                this.__main_timerreg.Enabled = bool.Parse("true".ToLower(cul));
+                this.__main_timerreg.Enabled = true;
                 return "";
             }
             catch (Exception exception)
@@ -701,15 +669,12 @@ namespace Dbasic
                     }
                     else
                     {
-                        double d = (this.var__main_jda == "") ? ((double) 0) : double.Parse(this.var__main_jda, cul);
-                        double num4 = (this.var__main_pu == "") ? ((double) 0) : double.Parse(this.var__main_pu, cul);
                         // The period var__main_pu is taken in years and turned into days at 365.25
                         // days per year. The zone offset var__main_zt, in hours, is added as a
                         // fraction of a day, so 5.5 years at +9 h gives 2008.875 + 0.375 = 2009.25
                         // days. Only one period is added, so a perihelion more than one period in
                         // the past still gives a date in the past.
-                        double num3 = d + ((num4 * 365.25) + (((this.var__main_zt == "") ? ((double) 0) : double.Parse(this.var__main_zt, cul)) / 24.0));
-                        this.var__main_np = this.__main_jddatetime(num3.ToString(cul), "0");
+                        this.var__main_np = this.__main_jddatetime((((this.var__main_jda == "") ? ((double) 0) : double.Parse(this.var__main_jda, cul)) + ((((this.var__main_pu == "") ? ((double) 0) : double.Parse(this.var__main_pu, cul)) * 365.25) + (((this.var__main_zt == "") ? ((double) 0) : double.Parse(this.var__main_zt, cul)) / 24.0))).ToString(cul), "0");
                     }
                 }
                 return "";
