@@ -211,8 +211,8 @@ namespace Dbasic
         __main_lastx = (240 - (0.6667 * (var__main_eraz==""?0:double.Parse(var__main_eraz, cul)))) .ToString(cul);
         __main_lasty = (206 - (0.6571428571428571 * (var__main_edez==""?0:double.Parse(var__main_edez, cul)))) .ToString(cul);
 
-        step0 = (double)((10));
-        limit0 = (double)((360));
+        step0 = 10;
+        limit0 = 360;
         for (__main_d = "0"; ((Double.Parse(__main_d, cul) >= 0 && step0 < 0) || (Double.Parse(__main_d, cul) <= limit0 && step0 > 0)); __main_d = (Double.Parse(__main_d, cul) + step0).ToString(cul))
         {
             __main_azimuth2equatorial((((__main_d==""?0:double.Parse(__main_d, cul)) / (var__main_rad==""?0:double.Parse(var__main_rad, cul))) .ToString(cul)), "0", var__main_sl);
@@ -231,7 +231,7 @@ namespace Dbasic
         // The green vertical line marks local sidereal time, which is the RA on the meridian,
         // across the star panel from y = 160 to y = 253.
         __main_i = (240 - (0.6667 * (var__main_sl==""?0:double.Parse(var__main_sl, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) )) .ToString(cul);
-        __main_frmsunearth.line(__main_frmsunearth.graphics, (int)((__main_i==""?0:double.Parse(__main_i, cul))), 160, (int)((__main_i==""?0:double.Parse(__main_i, cul))), 253, Color.FromArgb((int)(Color.FromArgb(0, 255, 0).ToArgb())), false, false);
+        __main_frmsunearth.line(__main_frmsunearth.graphics, (int)((__main_i==""?0:double.Parse(__main_i, cul))), 160, (int)((__main_i==""?0:double.Parse(__main_i, cul))), 253, Color.FromArgb(0, 255, 0), false, false);
         __main_i = (240 - (0.6667 * (var__main_raz==""?0:double.Parse(var__main_raz, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) )) .ToString(cul);
         __main_g = (206 - (0.6571428571428571 * (var__main_dez==""?0:double.Parse(var__main_dez, cul)) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) )) .ToString(cul);
         __main_frmsunearth.circle(__main_frmsunearth.graphics, (int)((__main_i==""?0:double.Parse(__main_i, cul))), (int)((__main_g==""?0:double.Parse(__main_g, cul))), 4, Color.FromArgb(int.Parse("FFD700", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), true);
@@ -249,7 +249,7 @@ namespace Dbasic
         var__main_ha = (double.Parse(__main_pai((((var__main_sl==""?0:double.Parse(var__main_sl, cul)) - (var__main_raz==""?0:double.Parse(var__main_raz, cul)))) .ToString(cul)), cul) * (var__main_rad==""?0:double.Parse(var__main_rad, cul)) ) .ToString(cul);
         // The current clock time as decimal hours, for example 14:30:00 gives 14.5. rise and set
         // are compared on the same local-hours scale, and hrs wraps the differences into 0..24.
-        __main_time = ((new DateTime((long)(double) DateTime.Now.Ticks).Hour + new DateTime((long)(double) DateTime.Now.Ticks).Minute / 60D + new DateTime((long)(double) DateTime.Now.Ticks).Second / 3600D) ).ToString(cul);
+        __main_time = ((new DateTime(DateTime.Now.Ticks).Hour + new DateTime(DateTime.Now.Ticks).Minute / 60D + new DateTime(DateTime.Now.Ticks).Second / 3600D) ).ToString(cul);
         __main_nextset = __main_hrs((((var__main_set==""?0:double.Parse(var__main_set, cul)) - (__main_time==""?0:double.Parse(__main_time, cul)))) .ToString(cul));
         __main_imgbuttnextset.Text = __main_hours2hhmmss(__main_nextset);
         __main_nextrise = __main_hrs((((var__main_rise==""?0:double.Parse(var__main_rise, cul)) - (__main_time==""?0:double.Parse(__main_time, cul)))) .ToString(cul));
@@ -278,9 +278,9 @@ namespace Dbasic
         }
         // The last two flags fill the rectangle, clearing the plot to black before anything is
         // drawn.
-        __main_frmorbit.line(__main_frmorbit.graphics, 0, 0, 240, 270, Color.FromArgb((int)(Color.FromArgb(0, 0, 0).ToArgb())), true, true);
-        __main_frmorbit.line(__main_frmorbit.graphics, 120, 20, 120, 260, Color.FromArgb((int)(Color.FromArgb(128, 0, 0).ToArgb())), false, false);
-        __main_frmorbit.line(__main_frmorbit.graphics, 0, 135, 240, 135, Color.FromArgb((int)(Color.FromArgb(128, 0, 0).ToArgb())), false, false);
+        __main_frmorbit.line(__main_frmorbit.graphics, 0, 0, 240, 270, Color.FromArgb(0, 0, 0), true, true);
+        __main_frmorbit.line(__main_frmorbit.graphics, 120, 20, 120, 260, Color.FromArgb(128, 0, 0), false, false);
+        __main_frmorbit.line(__main_frmorbit.graphics, 0, 135, 240, 135, Color.FromArgb(128, 0, 0), false, false);
         __main_frmorbit.circle(__main_frmorbit.graphics, 120, 135, 4, Color.FromArgb(int.Parse("FFFF00", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), true);
         __main_frmorbit.circle(__main_frmorbit.graphics, 120, 135, (int)((var__main_r_sun==""?0:double.Parse(var__main_r_sun, cul)) * (__main_multiplier==""?0:double.Parse(__main_multiplier, cul))), Color.FromArgb(int.Parse("0000FF", System.Globalization.NumberStyles.HexNumber, cul) | int.Parse("FF000000", System.Globalization.NumberStyles.HexNumber, cul)), false);
         // Earth's heliocentric longitude is the Sun's geocentric longitude plus pi. y is

@@ -173,9 +173,9 @@ namespace Dbasic
 					// table.
 					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[0].MappingName].Width = (int)(this.__main_tblcity.Width / 2d - 10);
 					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[1].MappingName].Width = (int)(this.__main_tblcity.Width / 2d - 10);
-					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[2].MappingName].Width = (int)(0);
-					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[3].MappingName].Width = (int)(0);
-					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[4].MappingName].Width = (int)(0);
+					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[2].MappingName].Width = 0;
+					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[3].MappingName].Width = 0;
+					__main_tblcity.TableStyles[0].GridColumnStyles[__main_tblcity.TableStyles[0].GridColumnStyles[4].MappingName].Width = 0;
 				}
 				this.__main_frmsetting.show();
 				// The saved row lastcity is selected after the form is shown. An empty value
@@ -291,7 +291,7 @@ namespace Dbasic
 				// x is a DateTime tick count, 8.64e11 ticks per day. 1721425.5 is the Julian date
 				// of 0001-01-01 00:00, and the zone offset zt plus sv is subtracted to reach UT.
 				// Example: 2000-01-01 12:00 UT is 730119.5 days of ticks, giving 2451545.0.
-				var__main_jd = ((var__main_x==""?0:Double.Parse(var__main_x,cul)) / 8.64e11 + 1721425.5 - ((var__main_zt==""?0:Double.Parse(var__main_zt,cul)) + (var__main_sv==""?0:Double.Parse(var__main_sv,cul))) / 24).ToString(cul);
+				var__main_jd = ((var__main_x==""?0:Double.Parse(var__main_x,cul)) / TimeSpan.TicksPerDay + 1721425.5 - ((var__main_zt==""?0:Double.Parse(var__main_zt,cul)) + (var__main_sv==""?0:Double.Parse(var__main_sv,cul))) / 24).ToString(cul);
 				var__main_t = (((var__main_jd==""?0:Double.Parse(var__main_jd,cul)) - 2451545 + 0.00074074) / 36525).ToString(cul);
 				// This rounds down to the preceding 0h UT, since Julian dates change at noon.
 				// Example: jd 2451545.3 becomes 2451544.5. The sidereal polynomial below needs t0

@@ -198,10 +198,10 @@ namespace Dbasic
 			try
 			{
 				var__main_m1 = ((var__main_x==""?0:double.Parse(var__main_x, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))/15).ToString(cul);
-				var__main_h = System.Math.Floor((double)(var__main_m1==""?0:double.Parse(var__main_m1, cul))).ToString(cul);
+				var__main_h = System.Math.Floor((var__main_m1==""?0:double.Parse(var__main_m1, cul))).ToString(cul);
 				var__main_m = (((var__main_m1==""?0:double.Parse(var__main_m1, cul))-(var__main_h==""?0:double.Parse(var__main_h, cul)))*60).ToString(cul);
-				var__main_s = (((var__main_m==""?0:double.Parse(var__main_m, cul))-System.Math.Floor((double)(var__main_m==""?0:double.Parse(var__main_m, cul))))*60).ToString(cul);
-				var__main_s1 = ((var__main_s==""?0:double.Parse(var__main_s, cul))-System.Math.Floor((double)(var__main_s==""?0:double.Parse(var__main_s, cul)))).ToString(cul);
+				var__main_s = (((var__main_m==""?0:double.Parse(var__main_m, cul))-System.Math.Floor((var__main_m==""?0:double.Parse(var__main_m, cul))))*60).ToString(cul);
+				var__main_s1 = ((var__main_s==""?0:double.Parse(var__main_s, cul))-System.Math.Floor((var__main_s==""?0:double.Parse(var__main_s, cul)))).ToString(cul);
 				// The int casts truncate m and s to whole numbers. The rounded fraction s1 is then
 				// added back onto the seconds, so the seconds show one decimal place.
 				return ((((int)(var__main_m==""?0:double.Parse(var__main_m, cul))).ToString("d1", cul)) + "m" + (double.Parse((((int)(var__main_s==""?0:double.Parse(var__main_s, cul))).ToString("d2", cul)), cul)
@@ -301,8 +301,8 @@ namespace Dbasic
 			{ 
 				//7238
 				timeFormat = "HH:mm:ss";
-				var__main_x = (( var__main_x==""?0:double.Parse(var__main_x, cul)) * 3.6e+10).ToString(cul);
-				var__main_x = ((var__main_x==""?0:double.Parse(var__main_x, cul)) % 8.64e+11).ToString(cul);
+				var__main_x = (( var__main_x==""?0:double.Parse(var__main_x, cul)) * System.TimeSpan.TicksPerHour).ToString(cul);
+				var__main_x = ((var__main_x==""?0:double.Parse(var__main_x, cul)) % System.TimeSpan.TicksPerDay).ToString(cul);
 				return (new System.DateTime((long)(var__main_x==""?0:double.Parse(var__main_x, cul)))).ToString(timeFormat, cul); //7244
 			}
 			catch (System.Exception _ex)

@@ -269,7 +269,7 @@ namespace Dbasic
 				// Only an eccentricity below 1 gives a closed orbit, so only then are the period
 				// (rounded to 3 decimals) and the next perihelion given.
 				if ((var__main_ecc == "" ? 0 : double.Parse(var__main_ecc, cul)) < 1) {
-					var__main_s = var__main_s + "It travels around the sun once in " + (Math.Round((double)(var__main_pu == "" ? 0 : double.Parse(var__main_pu, cul)), 3)).ToString(cul) + " years and will reach its closest position (perihelion) again on " + var__main_np + ".\r\n\r\n";
+					var__main_s = var__main_s + "It travels around the sun once in " + (Math.Round((var__main_pu == "" ? 0 : double.Parse(var__main_pu, cul)), 3)).ToString(cul) + " years and will reach its closest position (perihelion) again on " + var__main_np + ".\r\n\r\n";
 				}
 				else {
 					var__main_s = var__main_s + "Since its orbit is not periodic it swings around the sun only once.\r\n\r\n";
@@ -303,7 +303,7 @@ namespace Dbasic
 				// The best latitudes run from the declination plus 70 to the declination minus 70,
 				// clamped to ±90. For example, a declination of 35.4° floors to 35, giving 90 (105
 				// capped) and -35.
-				var__main_decdeg = (Math.Floor((double)((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))))).ToString(cul);
+				var__main_decdeg = (Math.Floor(((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))))).ToString(cul);
 				var__main_northlat = ((var__main_decdeg == "" ? 0 : double.Parse(var__main_decdeg, cul)) + 70).ToString(cul);
 				if ((var__main_northlat == "" ? 0 : double.Parse(var__main_northlat, cul)) > 90) {
 					var__main_northlat = "90";
@@ -428,11 +428,11 @@ namespace Dbasic
 
 			try {
 				var__main_dd = ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) / 15).ToString(cul);
-				var__main_h = (Math.Floor((double)(var__main_dd == "" ? 0 : double.Parse(var__main_dd, cul)))).ToString(cul);
+				var__main_h = (Math.Floor((var__main_dd == "" ? 0 : double.Parse(var__main_dd, cul)))).ToString(cul);
 				// Minutes and seconds come from the fractional part of the step before; the D2
 				// branch casts to int, which truncates and pads each part to two digits.
 				var__main_m = (((var__main_dd == "" ? 0 : double.Parse(var__main_dd, cul)) - (var__main_h == "" ? 0 : double.Parse(var__main_h, cul))) * 59.9999).ToString(cul);
-				var__main_ss = (((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)) - Math.Floor((double)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul)))) * 59.9999).ToString(cul);
+				var__main_ss = (((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)) - Math.Floor((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)))) * 59.9999).ToString(cul);
 				var__main_rest = (((int)(var__main_h == "" ? 0 : double.Parse(var__main_h, cul))).ToString("d2", cul)) + "h" + (((int)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul))).ToString("d2", cul)) + "m" + (((int)(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul))).ToString("d2", cul)) + "s";
 				return var__main_rest;
 			}
@@ -448,7 +448,7 @@ namespace Dbasic
 		/// </summary>
 		private string __main_ang(string var__main_x) {
 			try {
-				return ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - Math.Floor((double)((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) / 360)) * 360).ToString(cul);
+				return ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - Math.Floor(((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) / 360)) * 360).ToString(cul);
 			}
 			catch (Exception ex) {
 				ShowError(ex, "__main_ang");
@@ -462,7 +462,7 @@ namespace Dbasic
 		/// </summary>
 		private string __main_hrs(string var__main_x) {
 			try {
-				return ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - Math.Floor((double)((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) / 24)) * 24).ToString(cul);
+				return ((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) - Math.Floor(((var__main_x == "" ? 0 : double.Parse(var__main_x, cul)) / 24)) * 24).ToString(cul);
 			}
 			catch (Exception ex) {
 				ShowError(ex, "__main_hrs");

@@ -123,14 +123,14 @@ namespace Dbasic{
 			try {
 				 var__main_a = (System.Math.Atan((var__main_x==""? 0:Double.Parse(var__main_x,cul)  ) / (var__main_y==""? 0:Double.Parse(var__main_y,cul)  ))).ToString(cul);
 				if ((var__main_y==""? 0:Double.Parse(var__main_y,cul)  ) < 0.0) {
-					( var__main_a) = ((var__main_a==""? 0:Double.Parse(var__main_a,cul)  ) + (var__main_pi==""? 0:Double.Parse(var__main_pi,cul)  )).ToString(cul);
+					var__main_a = ((var__main_a==""? 0:Double.Parse(var__main_a,cul)  ) + (var__main_pi==""? 0:Double.Parse(var__main_pi,cul)  )).ToString(cul);
 				}
 				if ((var__main_y==""? 0:Double.Parse(var__main_y,cul)  ) > 0.0) {
 					if ((var__main_x==""? 0:Double.Parse(var__main_x,cul)  ) < 0.0) {
-						( var__main_a) = ((var__main_a==""? 0:Double.Parse(var__main_a,cul)  ) + (var__main_pi2==""? 0:Double.Parse(var__main_pi2,cul)  )).ToString(cul);
+						var__main_a = ((var__main_a==""? 0:Double.Parse(var__main_a,cul)  ) + (var__main_pi2==""? 0:Double.Parse(var__main_pi2,cul)  )).ToString(cul);
 					}
 				}
-				return var__main_a.ToString(cul);
+				return var__main_a;
 			}catch (Exception exc) {
 				this.ShowError(exc,"__main_atnq");
 				return "";
@@ -175,9 +175,9 @@ namespace Dbasic{
 				 // Grid columns 2, 3 and 4 of the first table style, read from the selected row,
 				 // fill longitude, latitude and zone. Reordering those columns changes which field
 				 // gets which value.
-				 __main_txtlong.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[2].MappingName, (int)((double)__main_tblcity.CurrentCell.RowNumber), true));
-				 __main_txtlat.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[3].MappingName, (int)((double)__main_tblcity.CurrentCell.RowNumber), true));
-				 __main_txtzt.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[4].MappingName, (int)((double)__main_tblcity.CurrentCell.RowNumber), true));
+				 __main_txtlong.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[2].MappingName, __main_tblcity.CurrentCell.RowNumber, true));
+				 __main_txtlat.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[3].MappingName, __main_tblcity.CurrentCell.RowNumber, true));
+				 __main_txtzt.Text = System.Convert.ToString(__main_tblcity.GetCell(__main_tblcity.TableStyles[0].GridColumnStyles[4].MappingName, __main_tblcity.CurrentCell.RowNumber, true));
 				 return "";
 
 			}catch (Exception exc) {
@@ -305,7 +305,7 @@ namespace Dbasic{
 			 String var__main_m = "";
 
 			try {
-				 var__main_h = (System.Math.Floor((double)((var__main_x==""? 0:Double.Parse(var__main_x,cul)  )))).ToString(cul);
+				 var__main_h = (System.Math.Floor(((var__main_x==""? 0:Double.Parse(var__main_x,cul)  )))).ToString(cul);
 				 var__main_m = (((var__main_x==""? 0:Double.Parse(var__main_x,cul)  ) - (var__main_h==""? 0:Double.Parse(var__main_h,cul)  )) * 60.0).ToString(cul);
 				 return ((int)(var__main_h==""? 0:Double.Parse(var__main_h,cul)  )).ToString("d2",cul) + "h" + ((int)(var__main_m==""? 0:Double.Parse(var__main_m,cul)  )).ToString("d2",cul) + "m";
 			}catch (Exception exc) {
@@ -345,10 +345,9 @@ namespace Dbasic{
 			 String var__main_i = "";
 
 			try {
-				 // The DialogResult is stored as its integer value. No is 7, so the test below
-				 // picks the No answer.
+				 // The DialogResult is stored as its integer value.
 				 var__main_i = ((int)System.Windows.Forms.MessageBox.Show("Sure to close Suisei?", " Confirmation", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
-				if (LCompareEqual(var__main_i,"7")) {
+				if (LCompareEqual(var__main_i,((int)DialogResult.No).ToString(cul))) {
 				 // Setting cancelClose keeps the main form open when the user answers No.
 				 __main_frmmain.cancelClose = true;
 				 return "";

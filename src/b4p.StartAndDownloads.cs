@@ -116,7 +116,7 @@ namespace Dbasic
 				 for(i = double.Parse( String0, cul);  i <= NumPhases;  i = i + 1) 
 				{
 					 __main_ilphases.Add(Other.GetBitmapFromString( __main_bin.RetrieveImage()));
-					 double t; String0 = (t = ( i + 1)).ToString(cul); ;
+					 String0 = (i + 1).ToString(cul);
 				}
 				if (htStreams.Contains("_main_p1")) {((IStream)htStreams["_main_p1"]).Close(); htStreams.Remove("_main_p1"); System.GC.Collect();}
 				 __main_tblobj.LoadCSV("suisei.csv", ',',true,true);
