@@ -6,8 +6,6 @@ namespace Dbasic
 public partial class b4p
 {
 
-	#pragma warning disable 0169, 0618, 0219, 0108, 1587
-
 	/// <summary>
 	/// Converts an empty string to 0, which keeps cleared fields from throwing. Any other text is
 	/// parsed with the shared culture cul, so a malformed value still throws.
@@ -98,7 +96,7 @@ public partial class b4p
 			if ((LCompareEqual(var__main_all,"1"))) {
 				var__main_loop_start = "0";
 				var__main_loop_end = var__main_comet_count;
-				__main_prgbar.Width = (0);
+				__main_prgbar.Width = 0;
 				__main_prgbar.Visible = true;
 				// The header is written with append false, which truncates any older file. The
 				// stream is then closed and reopened in append mode under the same key for the
@@ -241,7 +239,7 @@ public partial class b4p
 				System.Windows.Forms.MessageBox.Show("Google Sky KML file saved for " + var__main_cid + ".", " Suisei", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			}
 			__main_prgbar.Visible = false;
-			__main_prgbar.Width = (0);
+			__main_prgbar.Width = 0;
 			__main_frmmain.Enabled = true;
 			__main_timerclocks.Enabled = true;
 			__main_timercomp.Enabled = true;
@@ -249,21 +247,19 @@ public partial class b4p
 		}
 		catch (Exception e)
 		{
+			// A failed export closes its file and gives the form and timers back, so the
+			// next export can open the file again.
+			if (htStreams.Contains("_main_c1"))
 			{
-				// A failed export closes its file and gives the form and timers back, so the
-				// next export can open the file again.
-				if (htStreams.Contains("_main_c1"))
-				{
-					((IStream) htStreams["_main_c1"]).Close();
-					htStreams.Remove("_main_c1");
-				}
-				__main_prgbar.Visible = false;
-				__main_frmmain.Enabled = true;
-				__main_timerclocks.Enabled = true;
-				__main_timercomp.Enabled = true;
-				ShowError(e,"__main_generategsky");
-				return "";
+				((IStream) htStreams["_main_c1"]).Close();
+				htStreams.Remove("_main_c1");
 			}
+			__main_prgbar.Visible = false;
+			__main_frmmain.Enabled = true;
+			__main_timerclocks.Enabled = true;
+			__main_timercomp.Enabled = true;
+			ShowError(e,"__main_generategsky");
+			return "";
 		}
 	}
 
@@ -293,10 +289,8 @@ public partial class b4p
 		}
 		catch (Exception e)
 		{
-			{
-				ShowError(e,"__main_ecliptic2equatormoon");
-				return "";
-			}
+			ShowError(e,"__main_ecliptic2equatormoon");
+			return "";
 		}
 	}
 }
