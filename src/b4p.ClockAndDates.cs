@@ -141,8 +141,8 @@ namespace Dbasic
 				this.__main_frmmain.drawImage(this.__main_frmmain.graphics,this.Other.GetBitmapFromString(this.__main_ilphases[(int)Math.Floor((var__main_mage==""?0:Double.Parse(var__main_mage,cul)))]),186,49);
 				
 				// The age is printed with one decimal place, for example 12.4d.
-				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(((var__main_mage==""?0:Double.Parse(var__main_mage,cul)).ToString("n1",cul))) + "d",7,192,37,400,400,Color.FromArgb(-1));
-				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(((var__main_ph_moon==""?0:Double.Parse(var__main_ph_moon,cul)).ToString("n1",cul))) + '°'.ToString(cul),7,190,85,400,400,Color.FromArgb(-1));
+				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(var__main_mage==""?0:Double.Parse(var__main_mage,cul)).ToString("n1",cul) + "d",7,192,37,400,400,Color.FromArgb(-1));
+				this.__main_frmmain.drawString(this.__main_frmmain.graphics,(var__main_ph_moon==""?0:Double.Parse(var__main_ph_moon,cul)).ToString("n1",cul) + '°'.ToString(cul),7,190,85,400,400,Color.FromArgb(-1));
 				
 				// This marker maps age onto 50 pixels: age 0 sits at y 90 and age 29.5 at y 40.
 				this.__main_frmmain.line(this.__main_frmmain.graphics,220,(int)(90 - (var__main_mage==""?0:Double.Parse(var__main_mage,cul)) * 50 / 29.5),230,(int)(90 - (var__main_mage==""?0:Double.Parse(var__main_mage,cul)) * 50 / 29.5),Color.FromArgb(-1),false,false);
@@ -460,7 +460,7 @@ namespace Dbasic
 						retval = var__main_year + "/" + ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul) + " - " + __main_hours2hhmm(var__main_j);
 						break;
 					case "2" : 
-						retval = (((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul)) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul);
+						retval = ((int)(var__main_month==""?0:Double.Parse(var__main_month,cul))).ToString("d2",cul) + "/" + ((int)(var__main_day==""?0:Double.Parse(var__main_day,cul))).ToString("d2",cul);
 						break;
 					case "3" : 
 						retval = __main_hours2hhmm(var__main_j);

@@ -37,11 +37,11 @@ namespace Dbasic
 				__main_lstephem.Items.Add( " Visual Magnitude: " + var__main_mvh +" (1AU)");
 				// The angle is multiplied by rad before formatting, so ma is held in the other
 				// angular unit and converted here for display.
-				__main_lstephem.Items.Add( " Mean anomaly: " + (((var__main_ma==""?0:double.Parse(var__main_ma, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n5", cul)) + '°'.ToString(cul));
+				__main_lstephem.Items.Add( " Mean anomaly: " + ((var__main_ma==""?0:double.Parse(var__main_ma, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n5", cul) + '°'.ToString(cul));
 				__main_lstephem.Items.Add( " Orbit inclination " + var__main_ic0 + '°'.ToString(cul));
 				__main_lstephem.Items.Add( " Ascending node: " + var__main_kn0 + '°'.ToString(cul));
 				__main_lstephem.Items.Add( " Argument of perihelion: " + var__main_wn0 + '°'.ToString(cul));
-				__main_lstephem.Items.Add( " Mean daily motion: " + (((var__main_nn==""?0:double.Parse(var__main_nn, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n8", cul)) + '°'.ToString(cul));
+				__main_lstephem.Items.Add( " Mean daily motion: " + ((var__main_nn==""?0:double.Parse(var__main_nn, cul))*(var__main_rad==""?0:double.Parse(var__main_rad, cul))).ToString("n8", cul) + '°'.ToString(cul));
 				__main_lstephem.Items.Add( " Orbit: " + var__main_cometorbit);
 				// Period and next passage are listed only for closed orbits. Parabolic and
 				// hyperbolic orbits (e >= 1) have no period.
@@ -107,13 +107,13 @@ namespace Dbasic
 						// = 2.5 AU and Q = 4.5 AU.
 						var__main_sma = ((var__main_q==""?0:double.Parse(var__main_q, cul))/(1-(var__main_ecc==""?0:double.Parse(var__main_ecc, cul)))).ToString(cul);
 						var__main_distaphel = ((var__main_sma==""?0:double.Parse(var__main_sma, cul))*(1+(var__main_ecc==""?0:double.Parse(var__main_ecc, cul)))).ToString(cul);
-						var__main_l1 = "Perihelion distance: " + ((var__main_distperihel==""?0:double.Parse(var__main_distperihel, cul)).ToString("n6", cul)) + "\r\n";
-						var__main_l1 = var__main_l1 + "Aphelion distance: " + ((var__main_distaphel==""?0:double.Parse(var__main_distaphel, cul)).ToString("n6", cul)) + "\r\n";
-						var__main_l1 = var__main_l1 + "Semi-major axis: " + ((var__main_sma==""?0:double.Parse(var__main_sma, cul)).ToString("n6", cul)) + "\r\n";
+						var__main_l1 = "Perihelion distance: " + (var__main_distperihel==""?0:double.Parse(var__main_distperihel, cul)).ToString("n6", cul) + "\r\n";
+						var__main_l1 = var__main_l1 + "Aphelion distance: " + (var__main_distaphel==""?0:double.Parse(var__main_distaphel, cul)).ToString("n6", cul) + "\r\n";
+						var__main_l1 = var__main_l1 + "Semi-major axis: " + (var__main_sma==""?0:double.Parse(var__main_sma, cul)).ToString("n6", cul) + "\r\n";
 						// The length shown is 2·pi·a times au, divided by 1e6 to give millions of
 						// km. This is the circumference of a circle of radius a, not of the
 						// ellipse, so it grows more approximate as e rises.
-						var__main_l1 = var__main_l1 + "Orbit length: " +((2*(var__main_pi==""?0:double.Parse(var__main_pi, cul))*(var__main_sma==""?0:double.Parse(var__main_sma, cul))*(var__main_au==""?0:double.Parse(var__main_au, cul))/1000000).ToString("n2", cul)) + " mio km" + "\r\n" + "\r\n";
+						var__main_l1 = var__main_l1 + "Orbit length: " +(2*(var__main_pi==""?0:double.Parse(var__main_pi, cul))*(var__main_sma==""?0:double.Parse(var__main_sma, cul))*(var__main_au==""?0:double.Parse(var__main_au, cul))/1000000).ToString("n2", cul) + " mio km" + "\r\n" + "\r\n";
 						var__main_l1 = var__main_l1 + "Unit: AU = 149,597,871 km";
 						System.Windows.Forms.MessageBox.Show(var__main_l1,  " Orbit size");
 						break;
@@ -202,7 +202,7 @@ namespace Dbasic
 				var__main_s1 = ((var__main_s==""?0:double.Parse(var__main_s, cul))-System.Math.Floor((var__main_s==""?0:double.Parse(var__main_s, cul)))).ToString(cul);
 				// The int casts truncate m and s to whole numbers. The rounded fraction s1 is then
 				// added back onto the seconds, so the seconds show one decimal place.
-				return ((((int)(var__main_m==""?0:double.Parse(var__main_m, cul))).ToString("d1", cul)) + "m" + (double.Parse((((int)(var__main_s==""?0:double.Parse(var__main_s, cul))).ToString("d2", cul)), cul)
+				return (((int)(var__main_m==""?0:double.Parse(var__main_m, cul))).ToString("d1", cul) + "m" + (double.Parse(((int)(var__main_s==""?0:double.Parse(var__main_s, cul))).ToString("d2", cul), cul)
 							+ System.Math.Round(var__main_s1==""?0:double.Parse(var__main_s1, cul),1)).ToString(cul) + "s");
 			}
 			catch (System.Exception _ex)

@@ -265,7 +265,7 @@ namespace Dbasic
 			string var__main_northlat;
 				
 			try {
-				var__main_s = "Comet " + var__main_cid + " is a " + var__main_cometorbit + " comet with an orbit inclination of " + (((var__main_ic == "" ? 0 : double.Parse(var__main_ic, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString("n1", cul)) + '°'.ToString(cul) + " to the ecliptic. ";
+				var__main_s = "Comet " + var__main_cid + " is a " + var__main_cometorbit + " comet with an orbit inclination of " + ((var__main_ic == "" ? 0 : double.Parse(var__main_ic, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString("n1", cul) + '°'.ToString(cul) + " to the ecliptic. ";
 				// Only an eccentricity below 1 gives a closed orbit, so only then are the period
 				// (rounded to 3 decimals) and the next perihelion given.
 				if ((var__main_ecc == "" ? 0 : double.Parse(var__main_ecc, cul)) < 1) {
@@ -298,7 +298,7 @@ namespace Dbasic
 				
 				// The angular rate nn is turned to degrees and multiplied by 60 for arc minutes;
 				// the light time is rounded to two decimals.
-				var__main_s = var__main_s + "Currently moving " + (((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60).ToString("n2", cul)) + " angular minutes per day on the orbit at a true space velocity of " + ((var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString("n1", cul)) + " km/s, its distance to Earth is " + var__main_earthtrend + " by " + (Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)).ToString("n2", cul)) + " km/s, " + "while, at the present distance, the light from " + var__main_cid + " travels " + (Math.Round((var__main_re == "" ? 0 : double.Parse(var__main_re, cul)) / 173.14463348442 * (var__main_pi2 == "" ? 0 : double.Parse(var__main_pi2, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15 * 60, 2)).ToString(cul) + " minutes to Earth.\r\n\r\n";
+				var__main_s = var__main_s + "Currently moving " + ((var__main_nn == "" ? 0 : double.Parse(var__main_nn, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) * 60).ToString("n2", cul) + " angular minutes per day on the orbit at a true space velocity of " + (var__main_ts == "" ? 0 : double.Parse(var__main_ts, cul)).ToString("n1", cul) + " km/s, its distance to Earth is " + var__main_earthtrend + " by " + (Math.Abs(var__main_v_e == "" ? 0 : double.Parse(var__main_v_e, cul)).ToString("n2", cul)) + " km/s, " + "while, at the present distance, the light from " + var__main_cid + " travels " + (Math.Round((var__main_re == "" ? 0 : double.Parse(var__main_re, cul)) / 173.14463348442 * (var__main_pi2 == "" ? 0 : double.Parse(var__main_pi2, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul)) / 15 * 60, 2)).ToString(cul) + " minutes to Earth.\r\n\r\n";
 				var__main_s = var__main_s + "The comet is " + var__main_sunmotion + " the sun at a rate of " + (Math.Abs(var__main_v_s == "" ? 0 : double.Parse(var__main_v_s, cul)).ToString("n2", cul)) + " km/s.\r\n\r\n";
 				// The best latitudes run from the declination plus 70 to the declination minus 70,
 				// clamped to ±90. For example, a declination of 35.4° floors to 35, giving 90 (105
@@ -403,7 +403,7 @@ namespace Dbasic
 				__main_hard.GCCollect();
 				// The epoch is the current year plus day-of-year/365 with three decimals; for
 				// example, day 73 adds 0.200.
-				var__main_epoch = ((new DateTime(DateTime.Now.Ticks).Year + new DateTime(DateTime.Now.Ticks).DayOfYear / 365d).ToString("f3", cul));
+				var__main_epoch = (new DateTime(DateTime.Now.Ticks).Year + new DateTime(DateTime.Now.Ticks).DayOfYear / 365d).ToString("f3", cul);
 				// Right ascension and declination are sent in degrees, joined by a comma.
 				var__main_url = "http://skyview.gsfc.nasa.gov/cgi-bin/images?Survey=DSS2IR&Equinox=" + var__main_epoch + "&Position=" + ((var__main_raz == "" ? 0 : double.Parse(var__main_raz, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString(cul) + "," + ((var__main_dez == "" ? 0 : double.Parse(var__main_dez, cul)) * (var__main_rad == "" ? 0 : double.Parse(var__main_rad, cul))).ToString(cul) + "&Resolver=SIMBAD&Return=GIF&Size=3&Pixels=240,240&Scaling=linear&Rotation=0&Projection=Tan&lut=Grays";
 				__main_downloadfile("comet.gif", var__main_url);
@@ -433,7 +433,7 @@ namespace Dbasic
 				// branch casts to int, which truncates and pads each part to two digits.
 				var__main_m = (((var__main_dd == "" ? 0 : double.Parse(var__main_dd, cul)) - (var__main_h == "" ? 0 : double.Parse(var__main_h, cul))) * 59.9999).ToString(cul);
 				var__main_ss = (((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)) - Math.Floor((var__main_m == "" ? 0 : double.Parse(var__main_m, cul)))) * 59.9999).ToString(cul);
-				var__main_rest = (((int)(var__main_h == "" ? 0 : double.Parse(var__main_h, cul))).ToString("d2", cul)) + "h" + (((int)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul))).ToString("d2", cul)) + "m" + (((int)(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul))).ToString("d2", cul)) + "s";
+				var__main_rest = ((int)(var__main_h == "" ? 0 : double.Parse(var__main_h, cul))).ToString("d2", cul) + "h" + ((int)(var__main_m == "" ? 0 : double.Parse(var__main_m, cul))).ToString("d2", cul) + "m" + ((int)(var__main_ss == "" ? 0 : double.Parse(var__main_ss, cul))).ToString("d2", cul) + "s";
 				return var__main_rest;
 			}
 			catch (Exception ex) {
